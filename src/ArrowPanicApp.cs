@@ -199,4 +199,51 @@ namespace _360MegaAppPackHD
             return value;
         }
     }
+
+    class bomb : gameBlock
+    {
+        // A bomb that reaches a base takes 5 of that player's health; see gameBlock.move.
+        public bomb(int xGiven, int yGiven, int directionGiven) : base(xGiven, yGiven, directionGiven)
+        {
+        }
+    }
+
+    /// <summary>
+    /// An 80x80 arrow placed by a player. Blocks that run over it turn to its direction.
+    /// </summary>
+    class arrow
+    {
+        private int x; //x position
+        private int y; //y position
+        private float rotation; //Rotation in radians, a whole number of quarter turns
+
+        public arrow(int xGiven, int yGiven, float rotationGiven) //Constructor
+        {
+            x = xGiven;
+            y = yGiven;
+            rotation = rotationGiven;
+        }
+
+        public int getX() //Accessor
+        {
+            return x;
+        }
+
+        public int getY() //Accessor
+        {
+            return y;
+        }
+
+        public float getRoation() //Accessor
+        {
+            return rotation;
+        }
+
+        public int getDirection() //Accessor
+        {
+            // In gameBlock's numbering: 0 is 1 (right), pi/2 is 2 (down), pi is 3 (left) and 3pi/2
+            // is 4 (up).
+            return (int)System.Math.Round(rotation / MathHelper.PiOver2) % 4 + 1;
+        }
+    }
 }

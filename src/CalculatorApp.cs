@@ -257,7 +257,7 @@ namespace _360MegaAppPackHD
                 Vector2 measurements = GameContent.fonts["calcfont"].MeasureString(input);
                 Vector2 inPosition = new Vector2(640, 160);
 
-                spriteBatch.DrawString(GameContent.fonts["calcfont"], input, inPosition - measurements / 2, new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255)));
+                spriteBatch.DrawString(GameContent.fonts["calcfont"], input, inPosition - measurements / 2, new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0, 255)));
             }
             catch (ArgumentException)
             {
@@ -334,6 +334,64 @@ namespace _360MegaAppPackHD
 
             draw(spriteBatch);
             appUpdate2(gameTime, spriteBatch);
+        }
+    }
+
+    /// <summary>
+    /// One key of the calculator's keypad: a digit, an operator, clear or equals. It is drawn as a
+    /// plain key centred on its position with its label on it.
+    /// </summary>
+    class CalcButton
+    {
+        public calcButtonType type;
+        public int value;
+        public Sprite representingSprite;
+        string label;
+
+        public CalcButton(int valueGiven, Vector2 position)
+            : this(calcButtonType.number, position)
+        {
+            value = valueGiven;
+            label = "" + value;
+        }
+
+        public CalcButton(calcButtonType typeGiven, Vector2 position)
+        {
+            type = typeGiven;
+
+            // Keys stand 200 apart across and 100 down, so a 180x90 key leaves a gap around each.
+            representingSprite = new Sprite(GameContent.textures["pixel"], new Rectangle((int)position.X - 90, (int)position.Y - 45, 180, 90));
+
+            switch (type)
+            {
+                case calcButtonType.add:
+                    label = "+";
+                    break;
+                case calcButtonType.subtract:
+                    label = "-";
+                    break;
+                case calcButtonType.multiply:
+                    label = "*";
+                    break;
+                case calcButtonType.divide:
+                    label = "/";
+                    break;
+                case calcButtonType.clear:
+                    label = "C";
+                    break;
+                case calcButtonType.equals:
+                    label = "=";
+                    break;
+            }
+        }
+
+        public void draw(SpriteBatch spriteBatch)
+        {
+            representingSprite.Draw(spriteBatch);
+
+            Rectangle key = representingSprite.Destination.Value;
+            Vector2 measurements = GameContent.fonts["calcfont"].MeasureString(label);
+            spriteBatch.DrawString(GameContent.fonts["calcfont"], label, new Vector2(key.Center.X, key.Center.Y) - measurements / 2, new Color((byte)0, (byte)0, (byte)0, representingSprite.Color.A));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -12,6 +11,58 @@ using Microsoft.Xna.Framework.GamerServices;
 
 namespace _360MegaAppPackHD
 {
+    /// <summary>
+    /// A texture with everything needed to draw it. It is drawn into Destination when one is set,
+    /// otherwise at Position with the scale.
+    /// </summary>
+    class Sprite
+    {
+        public Texture2D Texture;
+        public Vector2 Position;
+        public Vector2 Origin;
+        public Rectangle? Destination;
+        public Color Color = Color.White;
+        public float Rotation;
+        public float Scale = 1.0f;
+        public SpriteEffects Effects;
+
+        //Constructors
+        public Sprite(Texture2D textureGiven, Vector2 positionGiven)
+        {
+            Texture = textureGiven;
+            Position = positionGiven;
+        }
+
+        public Sprite(Texture2D textureGiven, Rectangle destinationGiven)
+        {
+            Texture = textureGiven;
+            Destination = destinationGiven;
+        }
+
+        public Sprite(Texture2D textureGiven, Vector2 positionGiven, Vector2 originGiven)
+        {
+            Texture = textureGiven;
+            Position = positionGiven;
+            Origin = originGiven;
+        }
+
+        public Sprite(Texture2D textureGiven, Vector2 positionGiven, Rectangle destinationGiven, Color colorGiven)
+        {
+            Texture = textureGiven;
+            Position = positionGiven;
+            Destination = destinationGiven;
+            Color = colorGiven;
+        }
+
+        public void Draw(SpriteBatch spriteBatch)
+        {
+            if (Destination.HasValue)
+                spriteBatch.Draw(Texture, Destination.Value, null, Color, Rotation, Origin, Effects, 0);
+            else
+                spriteBatch.Draw(Texture, Position, null, Color, Rotation, Origin, Scale, Effects, 0);
+        }
+    }
+
     /// <summary>
     /// Velocity is in units per second and is scaled by each frame's elapsed time. It moves
     /// Position, or the Destination rectangle when one is set.
@@ -200,7 +251,7 @@ namespace _360MegaAppPackHD
             }
 
             // Clamped so values outside 0..255 never reach the byte cast.
-            Color = new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+            Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
         }
 
         /// <summary>
@@ -316,9 +367,9 @@ namespace _360MegaAppPackHD
                     minuteHand.Rotation = minute_rotation_angle;
 
 
-                    frame.Color = new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
-                    hourHand.Color = new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
-                    minuteHand.Color = new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+                    frame.Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+                    hourHand.Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+                    minuteHand.Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
 
                     // Drawn back to front, so the minute hand lies over the hour hand and both lie
                     // over the frame.
