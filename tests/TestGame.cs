@@ -67,7 +67,11 @@ namespace _360MegaAppPackHD
             for (int i = 0; i < count; i++)
             {
                 time = new GameTime(time.TotalGameTime + step, step);
+                // As Game.Tick does: finished sounds are handed back, and the frame is shown.
+                FrameworkDispatcher.Update();
+                BeginDraw();
                 Draw(time);
+                EndDraw();
             }
         }
 
