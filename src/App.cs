@@ -39,7 +39,7 @@ namespace _360MegaAppPackHD
             fadeStatus = status.fadingIn;
             alphaValue = 0;
             menuFader = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
-            menuFader.Color = new Color(0, 0, 0, (int)MathHelper.Clamp(alphaValue, 0, 255));
+            menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             menuFaderAlphaValue = 0;
             menuFaderStatus = status.fadeComplete;
             menuFadeTimer = 30;
@@ -53,7 +53,7 @@ namespace _360MegaAppPackHD
         public void appUpdate2(GameTime gameTime, SpriteBatch spriteBatch)
         {
             // Redrawn every frame, even when inMenu is false; at alpha 0 it is invisible.
-            menuFader.Color = new Color(0, 0, 0, (int)MathHelper.Clamp(menuFaderAlphaValue, 0, 255));
+            menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(menuFaderAlphaValue, 0, 255));
             menuFader.Draw(spriteBatch);
 
             if (inMenu) //If the player has pressed the start button, the currently running program will 
@@ -104,7 +104,7 @@ namespace _360MegaAppPackHD
                         menuFaderAlphaValue = 0;
                         // This sets the overlay colour from the app's alpha rather than the
                         // overlay's. appUpdate2 sets the colour again before the overlay is drawn.
-                        menuFader.Color = new Color(0, 0, 0, (int)MathHelper.Clamp(alphaValue, 0, 255));
+                        menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
                         menuFaderStatus = status.fadingIn;
 
                         // Stops rumble on all four pads while paused, so it cannot run on under

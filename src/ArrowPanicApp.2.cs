@@ -570,8 +570,8 @@ namespace _360MegaAppPackHD {
         public void draw(GameTime gameTime, SpriteBatch spriteBatch) {
             // alphaValue drives the fade. It is clamped to 0..255 before the byte cast so the cast
             // cannot wrap around.
-            whiteC = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255));
-            blackC = new Color(0, 0, 0, (int)MathHelper.Clamp(alphaValue, 0, 255));
+            whiteC = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
+            blackC = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             redC = new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             blueC = new Color(Color.Blue.R, Color.Blue.G, Color.Blue.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             greenC = new Color(Color.Green.R, Color.Green.G, Color.Green.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));

@@ -754,8 +754,8 @@ namespace _360MegaAppPackHD
         /// </summary>
         public void draw(SpriteBatch spriteBatch)
         {
-            Color c = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255));
-            Color c2 = new Color(0, 0, 0, (int)MathHelper.Clamp(alphaValue, 0, 255));
+            Color c = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
+            Color c2 = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             Color c3 = new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
 
 
@@ -1081,7 +1081,7 @@ namespace _360MegaAppPackHD
             {
                 // The logo uses its own logoAlpha instead of the shared fade alpha, clamped to a
                 // byte.
-                logo.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(logoAlpha, 0, 255));
+                logo.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(logoAlpha, 0, 255));
                 logo.Draw(spriteBatch);
             }
         }

@@ -257,7 +257,7 @@ namespace _360MegaAppPackHD
                 Vector2 measurements = GameContent.fonts["calcfont"].MeasureString(input);
                 Vector2 inPosition = new Vector2(640, 160);
 
-                spriteBatch.DrawString(GameContent.fonts["calcfont"], input, inPosition - measurements / 2, new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0, 255)));
+                spriteBatch.DrawString(GameContent.fonts["calcfont"], input, inPosition - measurements / 2, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255)));
             }
             catch (ArgumentException)
             {

@@ -671,7 +671,7 @@ namespace _360MegaAppPackHD
         public void draw(SpriteBatch spriteBatch)
         {
             //Setting the colors every frame allows for easy fades.
-            cWhite = new Color(255, 255, 255, ((int)MathHelper.Clamp(alphaValue, 0, 255)));
+            cWhite = new Color((byte)255, (byte)255, (byte)255, ((byte)MathHelper.Clamp(alphaValue, 0, 255)));
             cGrey = new Color(Color.Gray.R, Color.Gray.G, Color.Gray.B, ((byte)MathHelper.Clamp(alphaValue, 0, 255)));
             cRed = new Color(Color.Red.R, Color.Red.G, Color.Red.B, ((byte)MathHelper.Clamp(alphaValue, 0, 255)));
             cGreen = new Color(Color.Green.R, Color.Green.G, Color.Green.B, ((byte)MathHelper.Clamp(alphaValue, 0, 255)));
@@ -682,7 +682,7 @@ namespace _360MegaAppPackHD
             // alpha 255 gives 150, and half alpha 128 gives 75.
             int alphaNum = (int)((alphaValue / 255.0) * 150.0);
 
-            Color dark = new Color(0, 0, 0, ((int)MathHelper.Clamp(alphaNum, 0, 255)));
+            Color dark = new Color((byte)0, (byte)0, (byte)0, ((byte)MathHelper.Clamp(alphaNum, 0, 255)));
 
             // Pads are reset to grey every frame. The state-specific draw methods below then
             // recolour the pads that should be lit. This works because the pads are drawn last.

@@ -42,8 +42,8 @@ namespace _360MegaAppPackHD
 
         public void draw(SpriteBatch spriteBatch) //Method to draw the program to the screen
         {
-            pushed.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255));
-            notPushed.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255));
+            pushed.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
+            notPushed.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
 
             if (isPushed) //Determine which button sprite to use, based on is they using is currently pushed down
                 pushed.Draw(spriteBatch);
@@ -55,8 +55,8 @@ namespace _360MegaAppPackHD
                 // The text is centred on x 640 by subtracting half of its measured width.
                 Vector2 measurer = GameContent.fonts["largefont"].MeasureString(number + "");
                 spriteBatch.DrawString(GameContent.fonts["largefont"], number + "",
-                    new Vector2(640 - (measurer.X / 2), 500), new Color(255, 255, 255,
-                        (int)MathHelper.Clamp(alphaValue, 0, 255)));
+                    new Vector2(640 - (measurer.X / 2), 500), new Color((byte)255, (byte)255, (byte)255,
+                        (byte)MathHelper.Clamp(alphaValue, 0, 255)));
             }
         }
 

@@ -389,7 +389,7 @@ namespace _360MegaAppPackHD
         {
             // alphaValue is clamped before the byte cast. An out-of-range float would otherwise
             // wrap instead of saturating.
-            background.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0f, 255f));
+            background.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
             background.Draw(spriteBatch);
             foreach(MiniSpiral spiral in miniSpirals)
                 spiral.draw(spriteBatch, alphaValue);
@@ -399,8 +399,8 @@ namespace _360MegaAppPackHD
                 {
 
                     case loungeStatus.auto:
-                        Color presetLabelColor = new Color(255, 255, 255, (int)MathHelper.Clamp(presetAlpha, 0f, 255f));
-                        Color presetLabelColor2 = new Color(0, 0, 0, (int)MathHelper.Clamp(presetAlpha, 0f, 255f));
+                        Color presetLabelColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
+                        Color presetLabelColor2 = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
                         // The label plate is black and the text white, both at presetAlpha, so the
                         // plate and text fade together.
                         presetLabel.Color = presetLabelColor2;
@@ -410,25 +410,25 @@ namespace _360MegaAppPackHD
                         break;
 
                     case loungeStatus.mainMenu:
-                        Color presetColor = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
-                        Color fullControlColor = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        Color presetColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        Color fullControlColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         // The highlighted option's text turns black so it reads against the light
                         // selector bar. The selector moves a quarter panel height above or below
                         // centre.
                         switch (selectedOption)
                         {
                             case loungeStatus.auto:
-                                presetColor = new Color(0, 0, 0, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                                presetColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                                 selector.Position = new Vector2(640, 360 - GameContent.textures["twooptions"].Height / 4);
                                 break;
                             case loungeStatus.manual:
-                                fullControlColor = new Color(0, 0, 0, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                                fullControlColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                                 selector.Position = new Vector2(640, 360 + GameContent.textures["twooptions"].Height / 4);
                                 break;
                         }
-                        optionSelector.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        optionSelector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         optionSelector.Draw(spriteBatch);
-                        selector.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         selector.Draw(spriteBatch);
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Preset Massage", new Vector2(640 - presetMeasure.X / 2, 360 - presetMeasure.Y / 2 - GameContent.textures["twooptions"].Height / 4), presetColor);
                         // In trial mode the full control entry shows the purchase prompt. Its own
@@ -440,14 +440,14 @@ namespace _360MegaAppPackHD
                         break;
 
                     case loungeStatus.manual:
-                        Color instructionsColor = new Color(255, 255, 255, (int)MathHelper.Clamp(manualAlpha, 0f, 255f));
-                        Color controllerColor = new Color(0, 0, 0, (int)MathHelper.Clamp(manualAlpha, 0f, 255f));
+                        Color instructionsColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(manualAlpha, 0f, 255f));
+                        Color controllerColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(manualAlpha, 0f, 255f));
                         // The dark overlay tops out at alpha 200, not 255, so the lounge
                         // background stays faintly visible. For example, manualAlpha 255 → 200,
                         // and 128 → 100.
                         double colorFactor = (double)manualAlpha / 255.0;
                         int multiplyer = (int)(colorFactor * (double)200);
-                        Color darkColor = new Color(0, 0, 0, (int)MathHelper.Clamp(multiplyer, 0f, 255f));
+                        Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplyer, 0f, 255f));
                         manualDark.Color = darkColor;
                         manualDark.Draw(spriteBatch);
                         Vector2 chooseMeasure = GameContent.fonts["defaultfont"].MeasureString("Set who controls each controller's rumble.");
@@ -502,22 +502,22 @@ namespace _360MegaAppPackHD
                     // exit.
                     if (mainMenuStatus == status.fadeComplete)
                     {
-                        Color presetColor = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0f, 255f));
-                        Color fullControlColor = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0f, 255f));
+                        Color presetColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
+                        Color fullControlColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
                         switch (selectedOption)
                         {
                             case loungeStatus.auto:
-                                presetColor = new Color(0, 0, 0, (int)MathHelper.Clamp(alphaValue, 0f, 255f));
+                                presetColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
                                 selector.Position = new Vector2(640, 360 - GameContent.textures["twooptions"].Height / 4);
                                 break;
                             case loungeStatus.manual:
-                                fullControlColor = new Color(0, 0, 0, (int)MathHelper.Clamp(alphaValue, 0f, 255f));
+                                fullControlColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
                                 selector.Position = new Vector2(640, 360 + GameContent.textures["twooptions"].Height / 4);
                                 break;
                         }
-                        optionSelector.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0f, 255f));
+                        optionSelector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
                         optionSelector.Draw(spriteBatch);
-                        selector.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0f, 255f));
+                        selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
                         selector.Draw(spriteBatch);
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Preset Massage", new Vector2(640 - presetMeasure.X / 2, 360 - presetMeasure.Y / 2 - GameContent.textures["twooptions"].Height / 4), presetColor);
                         if (!Guide.IsTrialMode)
@@ -527,22 +527,22 @@ namespace _360MegaAppPackHD
                     }
                     else
                     {
-                        Color presetColor = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
-                        Color fullControlColor = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        Color presetColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        Color fullControlColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         switch (selectedOption)
                         {
                             case loungeStatus.auto:
-                                presetColor = new Color(0, 0, 0, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                                presetColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                                 selector.Position = new Vector2(640, 360 - GameContent.textures["twooptions"].Height / 4);
                                 break;
                             case loungeStatus.manual:
-                                fullControlColor = new Color(0, 0, 0, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                                fullControlColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                                 selector.Position = new Vector2(640, 360 + GameContent.textures["twooptions"].Height / 4);
                                 break;
                         }
-                        optionSelector.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        optionSelector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         optionSelector.Draw(spriteBatch);
-                        selector.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         selector.Draw(spriteBatch);
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Preset Massage", new Vector2(640 - presetMeasure.X / 2, 360 - presetMeasure.Y / 2 - GameContent.textures["twooptions"].Height / 4), presetColor);
                         if(!Guide.IsTrialMode)
@@ -555,8 +555,8 @@ namespace _360MegaAppPackHD
                 case loungeStatus.auto:
                     // Same layout as the incoming preset layer above, so the label doesn't jump
                     // when the transition completes.
-                    Color presetLabelColor = new Color(255, 255, 255, (int)MathHelper.Clamp(presetAlpha, 0f, 255f));
-                    Color presetLabelColor2 = new Color(0, 0, 0, (int)MathHelper.Clamp(presetAlpha, 0f, 255f));
+                    Color presetLabelColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
+                    Color presetLabelColor2 = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
                     presetLabel.Color = presetLabelColor2;
                     presetLabel.Draw(spriteBatch);
                     Vector2 autoMeasure = GameContent.fonts["defaultfont"].MeasureString("Massage Type: " + getString(Settings.currentRumbleType));
@@ -564,13 +564,13 @@ namespace _360MegaAppPackHD
                     break;
 
                 case loungeStatus.manual:
-                    Color instructionsColor = new Color(255, 255, 255, (int)MathHelper.Clamp(manualAlpha, 0f, 255f));
-                    Color controllerColor = new Color(0, 0, 0, (int)MathHelper.Clamp(manualAlpha, 0f, 255f));
+                    Color instructionsColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(manualAlpha, 0f, 255f));
+                    Color controllerColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(manualAlpha, 0f, 255f));
                     // Same 0–200 dark overlay scaling as the incoming manual layer. For example,
                     // manualAlpha 255 gives overlay alpha 200.
                     double colorFactor = (double)manualAlpha / 255.0;
                     int multiplyer = (int)(colorFactor * (double)200);
-                    Color darkColor = new Color(0, 0, 0, (int)MathHelper.Clamp(multiplyer, 0f, 255f));
+                    Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplyer, 0f, 255f));
                     manualDark.Color = darkColor;
                     manualDark.Draw(spriteBatch);
                     Vector2 chooseMeasure = GameContent.fonts["defaultfont"].MeasureString("Set who controls each controller's rumble.");
@@ -923,7 +923,7 @@ namespace _360MegaAppPackHD
         /// </summary>
         public void updateFullControlMenu(GameTime gameTime, SpriteBatch spriteBatch)
         {
-            Color fadeColor = new Color(0, 0, 0, (int)MathHelper.Clamp(170, 0f, 255f));
+            Color fadeColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(170, 0f, 255f));
             spriteBatch.Draw(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720), fadeColor);
             // Edge-triggered: acts only on the frame the button goes down, so holding it doesn't
             // toggle every frame.

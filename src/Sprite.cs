@@ -251,7 +251,7 @@ namespace _360MegaAppPackHD
             }
 
             // Clamped so values outside 0..255 never reach the byte cast.
-            Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+            Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
         }
 
         /// <summary>
@@ -367,9 +367,9 @@ namespace _360MegaAppPackHD
                     minuteHand.Rotation = minute_rotation_angle;
 
 
-                    frame.Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
-                    hourHand.Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
-                    minuteHand.Color = new Color(255, 255, 255, (int)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+                    frame.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+                    hourHand.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+                    minuteHand.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
 
                     // Drawn back to front, so the minute hand lies over the hour hand and both lie
                     // over the frame.

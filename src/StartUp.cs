@@ -95,7 +95,7 @@ namespace _360MegaAppPackHD
                 }
             }
 
-            logo.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255));
+            logo.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             logo.Draw(spriteBatch);
         }
     }

@@ -120,10 +120,10 @@ namespace _360MegaAppPackHD
             map.update(gameTime); //Update the sprites
             neon360.update(gameTime); //Update the sprites
             hd.update(gameTime); //Update the sprites
-            map.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
-            neon360.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
-            hd.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
-            representingSprite.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fade
+            map.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
+            neon360.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
+            hd.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
+            representingSprite.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fade
             representingSprite.Draw(spriteBatch); //Draw the sprites
             neon360.Draw(spriteBatch); //Draw the sprites
             hd.Draw(spriteBatch); //Draw the sprites
@@ -131,7 +131,7 @@ namespace _360MegaAppPackHD
             // Half of the text size is used as the origin, so the string is centred on x 640.
             Vector2 size = GameContent.fonts["defaultfont"].MeasureString("Press Start")/2;
             spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Press Start", new Vector2(1280 / 2, 600),
-                new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255)), 0, size, 1, SpriteEffects.None, 0); //Draw the string
+                new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)), 0, size, 1, SpriteEffects.None, 0); //Draw the string
         }
     }
 }

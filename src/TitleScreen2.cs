@@ -58,7 +58,7 @@ namespace _360MegaAppPackHD
 
         public void draw(SpriteBatch spriteBatch, int alphaValue) //Draws the sprite appropriately
         {
-            Color color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255));
+            Color color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             representingSprite.Rotation = rotation;
             representingSprite.Color = color;
             representingSprite.Draw(spriteBatch);
@@ -97,7 +97,7 @@ namespace _360MegaAppPackHD
 
         public void draw(SpriteBatch spriteBatch, int alphaValue) //Draws the sprite appropriately
         {
-            representingSprite.Color = new Color(255, 255, 255, (int)MathHelper.Clamp(alphaValue, 0, 255));
+            representingSprite.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             representingSprite.Draw(spriteBatch);
         }
     }

@@ -90,6 +90,9 @@ namespace _360MegaAppPackHD
             game.press(Keys.Enter);
             game.frames(40);
             Assert.True(calculator.inMenu);
+            // The next song starts now, so none ends while the skips are counted.
+            MediaPlayer.Stop();
+            game.frames(2);
             int song = MusicControl.gameSongIndex;
             game.press(Keys.E);
             game.frames(5);
