@@ -14,10 +14,10 @@ namespace _360MegaAppPackHD
         public AppControl(SpriteBatch spriteBatchGiven)
         {
             spriteBatch = spriteBatchGiven;
-            menu = new MainMenu();
-            // Runs after the menu is built, so the menu constructor sees Settings at their default
-            // values.
+            // Runs before the menu is built, so the menus of the main menu and its apps start from
+            // the default Settings.
             Settings.initialize();
+            menu = new MainMenu();
         }
 
         public void update(GameTime gameTime, SpriteBatch spriteBatch)

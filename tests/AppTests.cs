@@ -83,6 +83,11 @@ namespace _360MegaAppPackHD
             Guide.IsTrialMode = false;
             App clock = game.openApp(1);
 
+            // The pause menu opens on the clock's own type and, closed untouched, leaves it digital.
+            game.pauseMenu(0, Keys.B);
+            ToggleOption clockLine = (ToggleOption)TestGame.field<List<MenuOption>>(clock.currentMenu, "lines")[0];
+            Assert.Equal(options.Digital, clockLine.selectionOptions[TestGame.field<int>(clockLine, "optionIndex")]);
+            Assert.Equal(clockType.digital, Settings.currentClockType);
             Color[] screen = new Color[1280 * 720];
             game.GraphicsDevice.GetBackBufferData(screen);
             int red = 0;
@@ -115,6 +120,15 @@ namespace _360MegaAppPackHD
             TestGame game = TestGame.start();
             Guide.IsTrialMode = false;
             App machine = game.openApp(6);
+
+            // The pause menu opens on 10, and closed untouched the rolls stay in 0..10.
+            game.pauseMenu(0, Keys.B);
+            Assert.Equal(10, TestGame.field<int>(TestGame.field<List<MenuOption>>(machine.currentMenu, "lines")[0], "current"));
+            for (int i = 0; i < 10; i++)
+            {
+                game.press(Keys.A);
+                Assert.InRange(TestGame.field<int>(machine, "number"), 0, 10);
+            }
 
             game.pauseMenu(0, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.B);
             Assert.Equal(1, Settings.randomMax);

@@ -49,7 +49,9 @@ namespace _360MegaAppPackHD
         {
             TestGame game = get();
             Guide.IsTrialMode = true;
-            Settings.initialize();
+            // Every Settings field unset, as a fresh process has them: the program sets them itself.
+            foreach (FieldInfo setting in typeof(Settings).GetFields(BindingFlags.Public | BindingFlags.Static))
+                setting.SetValue(null, Activator.CreateInstance(setting.FieldType));
             MusicControl.setup();
             game.startUp = new StartUp(game.spriteBatch);
             game.titleScreen = new TitleScreen(game.spriteBatch);
