@@ -565,6 +565,7 @@ namespace _360MegaAppPackHD
                         level = 1;
                         p1Count = 0;
                         spWinning = true;
+                        winner = GameInfo.mainPlayer;
                         break;
                     case 1:
                         // Endurance Battle is locked in trial mode. There, A opens the

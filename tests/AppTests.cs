@@ -190,30 +190,34 @@ namespace _360MegaAppPackHD
             game.press(Keys.Enter);
             Assert.Equal(buttonMashStatus.mainMenu, TestGame.field<buttonMashStatus>(mash, "currentStatus"));
 
-            game.press(Keys.A);
+            // Controller Two joins and wins a Limit Battle.
+            game.press(Keys.F2, Keys.Enter, Keys.F1, Keys.Up, Keys.A);
+            Assert.Equal(buttonMashStatus.mpGoal, TestGame.field<buttonMashStatus>(mash, "currentStatus"));
+            game.frames(200);
+            game.press(Keys.F2);
+            for (int i = 0; i < 200; i++)
+                game.press(Keys.A);
+            game.frames(70);
+            Assert.Equal(multiplayerStatus.results, TestGame.field<multiplayerStatus>(mash, "currentMultiStatus"));
+            Assert.Equal(PlayerIndex.Two, TestGame.field<PlayerIndex>(mash, "winner"));
+            game.press(Keys.F1, Keys.Back);
+            Assert.Equal(buttonMashStatus.mainMenu, TestGame.field<buttonMashStatus>(mash, "currentStatus"));
+
+            // Single Player names the main player, not the battle's winner.
+            game.press(Keys.Down, Keys.A);
             game.frames(300);
             for (int i = 0; i < 50; i++)
                 game.press(Keys.A);
             game.frames(70);
             Assert.Equal(singleplayerStatus.results, TestGame.field<singleplayerStatus>(mash, "currentSingleStatus"));
             Assert.Equal(2, TestGame.field<int>(mash, "level"));
+            Assert.Equal(PlayerIndex.One, TestGame.field<PlayerIndex>(mash, "winner"));
 
             // Level 2 asks 75 presses in 21 seconds; none come.
             game.press(Keys.Back);
             game.frames(300 + 23 * 60);
             Assert.Equal(singleplayerStatus.results, TestGame.field<singleplayerStatus>(mash, "currentSingleStatus"));
             Assert.False(TestGame.field<bool>(mash, "spWinning"));
-            game.press(Keys.Back);
-            Assert.Equal(buttonMashStatus.mainMenu, TestGame.field<buttonMashStatus>(mash, "currentStatus"));
-
-            game.press(Keys.F2, Keys.Enter, Keys.F1, Keys.Up, Keys.A);
-            Assert.Equal(buttonMashStatus.mpGoal, TestGame.field<buttonMashStatus>(mash, "currentStatus"));
-            game.frames(200);
-            for (int i = 0; i < 200; i++)
-                game.press(Keys.A);
-            game.frames(70);
-            Assert.Equal(multiplayerStatus.results, TestGame.field<multiplayerStatus>(mash, "currentMultiStatus"));
-            Assert.Equal(PlayerIndex.One, TestGame.field<PlayerIndex>(mash, "winner"));
             game.press(Keys.Back);
             Assert.Equal(buttonMashStatus.mainMenu, TestGame.field<buttonMashStatus>(mash, "currentStatus"));
 
