@@ -223,9 +223,9 @@ namespace _360MegaAppPackHD {
                 }
             }
 
-            // The game ends when exactly one of two or more players survives, or when a single
+            // The game ends when one or none of two or more players survives, or when a single
             // registered player has died.
-            if (playerCount - deadCount == 1 && playerCount != 1 || playerCount == 1 && deadCount == 1) {
+            if (playerCount - deadCount <= 1 && playerCount != 1 || playerCount == 1 && deadCount == 1) {
                 gameOver = true;
 
                 // The winner is the survivor. If nobody is alive, winner keeps its previous value.

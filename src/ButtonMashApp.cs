@@ -696,7 +696,7 @@ namespace _360MegaAppPackHD
                     // picks the direction below. A lead of 10 gives (10 / 20.0) * π/8 = π/16 on
                     // top of the base π/8 lean.
                     float angle = Math.Abs((float)((diff / 20.0) * Math.PI / 8));
-                    if (diff > 0)
+                    if (diff >= 0)
                     {
                         redSword.Rotation = MathHelper.PiOver4 / 2 + angle;
                         greenSword.Rotation = -MathHelper.PiOver4 / 2 + angle;

@@ -140,7 +140,7 @@ namespace _360MegaAppPackHD
                         index++;
                         string expo = "0";
 
-                        if (charArray[index] == '+')
+                        if (index < length && charArray[index] == '+')
                         {
                             index++;
                             // positive exponent
@@ -180,8 +180,8 @@ namespace _360MegaAppPackHD
                 result += double.Parse(next);
                 next = "0";
 
-                // Later numbers are read only as digits after each operator, so a result with an
-                // exponent that sits after an operator is not parsed here.
+                // Later numbers are read only as digits and decimal points after each operator, so
+                // a result with an exponent that sits after an operator is not parsed here.
                 while (index < length)
                 {
                     if (char.IsNumber(charArray[index]) || charArray[index] == '.' || charArray[index] == ',')
@@ -193,7 +193,7 @@ namespace _360MegaAppPackHD
                     {
                         int currentIndex = index;
                         index++;
-                        while (index < length && (char.IsNumber(charArray[index])))
+                        while (index < length && (char.IsNumber(charArray[index]) || charArray[index] == '.' || charArray[index] == ','))
                         {
                             next += charArray[index];
                             index++;
@@ -219,8 +219,8 @@ namespace _360MegaAppPackHD
                     }
                 }
 
-                // Dividing by zero gives Infinity or NaN as the text; Infinity becomes "Error"
-                // below, while NaN is left as is.
+                // Dividing by zero gives Infinity, -Infinity or NaN as the text; either Infinity
+                // becomes "Error" below, while NaN is left as is.
                 input = "" + result;
             }
             else
@@ -229,7 +229,7 @@ namespace _360MegaAppPackHD
             }
 
             // checking for errors in the system
-            if (input == "Infinity")
+            if (input == "Infinity" || input == "-Infinity")
             {
                 input = "Error";
             }

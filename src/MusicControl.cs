@@ -118,7 +118,7 @@ namespace _360MegaAppPackHD
                }else{count ++;}
            }
            if (MediaPlayer.State == MediaState.Playing)
-           {count =0;
+           {count =0;count2 =0;
                if(Settings.customSoundtrack)
                {
                    if(customSongs.Count > 0)title = customSongs[customSongIndex].Name;else title = "No Custom Songs";
@@ -193,7 +193,7 @@ namespace _360MegaAppPackHD
 		            // The stop is skipped when tempPlay is already set; stopped is always set so
 		            // the next call plays at the new index even if the player has not yet reported
 		            // Stopped.
-		            if(!tempPlay){MediaPlayer.Stop();stopped = true;}
+		            if(!tempPlay){MediaPlayer.Stop();}stopped = true;
                     tempPlay = true;
                     playRequested = false;
                 }

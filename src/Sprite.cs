@@ -70,6 +70,7 @@ namespace _360MegaAppPackHD
     class MovingSprite : Sprite
     {
         public Vector2 velocity;
+        Vector2 destinationRemainder;
 
         //Constructor
         public MovingSprite(Texture2D textureGiven, Vector2 positionGiven) : base(textureGiven, positionGiven)
@@ -106,6 +107,7 @@ namespace _360MegaAppPackHD
         public MovingSprite(Texture2D textureGiven, Rectangle destinationRectangleGiven, Vector2 positionGiven, Vector2 originGiven)
             : base(textureGiven, positionGiven, destinationRectangleGiven, Color.White)
         {
+            Origin = originGiven;
             velocity = new Vector2(0, 0);
         }
 
@@ -135,8 +137,11 @@ namespace _360MegaAppPackHD
             }
             else
             {
-                // The rectangle is rebuilt at the texture's own width and height on every call.
-                Destination = new Rectangle(Destination.Value.X + (int)(velocity.X * seconds), Destination.Value.Y + (int)(velocity.Y * seconds), Texture.Width, Texture.Height);
+                // The rectangle is rebuilt at the texture's own width and height on every call. It
+                // moves in whole units, and the fraction left over is kept for the next call.
+                destinationRemainder += velocity * (float)seconds;
+                Destination = new Rectangle(Destination.Value.X + (int)destinationRemainder.X, Destination.Value.Y + (int)destinationRemainder.Y, Texture.Width, Texture.Height);
+                destinationRemainder -= new Vector2((int)destinationRemainder.X, (int)destinationRemainder.Y);
             }
 
         }
@@ -331,21 +336,25 @@ namespace _360MegaAppPackHD
             {
                 case clockType.digital:
                     
-                    hour = System.DateTime.Now.Hour;
-                    // Hours 13 to 23 become 1 to 11. Hour 12 is left as 12.
+                    // The time is read once, so the hour, the check and the text agree.
+                    DateTime now = System.DateTime.Now;
+                    hour = now.Hour;
+                    // Hours 13 to 23 become 1 to 11, and hour 0 becomes 12. Hour 12 is left as 12.
                     if (hour > 12)
                         hour -= 12;
+                    if (hour == 0)
+                        hour = 12;
                     // Minutes under 10 get a leading zero, as in 9:05. The hour is not padded.
-                    if (System.DateTime.Now.Minute < 10)
+                    if (now.Minute < 10)
                     {
-                        messuresize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":0" + System.DateTime.Now.Minute);
+                        messuresize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":0" + now.Minute);
                         // Subtracting half the measured size centres the text on the screen point.
-                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":0" + System.DateTime.Now.Minute, new Vector2(640, 360) - messuresize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
+                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":0" + now.Minute, new Vector2(640, 360) - messuresize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
                     }
                     else
                     {
-                        messuresize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":" + System.DateTime.Now.Minute);
-                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":" + System.DateTime.Now.Minute, new Vector2(640, 360) - messuresize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
+                        messuresize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":" + now.Minute);
+                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":" + now.Minute, new Vector2(640, 360) - messuresize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
                     }                                      
                     break;
                 case clockType.analog:

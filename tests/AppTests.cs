@@ -30,6 +30,25 @@ namespace _360MegaAppPackHD
             game.press(Keys.Left, Keys.A, Keys.Up, Keys.Left, Keys.A, Keys.Up, Keys.Up, Keys.Left, Keys.A,
                 Keys.Up, Keys.Right, Keys.A, Keys.Right, Keys.Right, Keys.A);
             Assert.Equal("Error", TestGame.field<string>(calculator, "input"));
+
+            // 0-5/0 divides a negative number by zero.
+            game.press(Keys.Left, Keys.Left, Keys.A, Keys.Up, Keys.Left, Keys.A, Keys.Up, Keys.Left, Keys.Left, Keys.A,
+                Keys.Up, Keys.Left, Keys.Left, Keys.A, Keys.Right, Keys.Up, Keys.A, Keys.Right, Keys.Right, Keys.A);
+            Assert.Equal("Error", TestGame.field<string>(calculator, "input"));
+
+            // 0-1/2 gives -0.5, and -0.5+1 reads the fraction after the operator.
+            game.press(Keys.Left, Keys.Left, Keys.A, Keys.Up, Keys.Left, Keys.A, Keys.Left, Keys.Left, Keys.Left, Keys.A,
+                Keys.Up, Keys.Up, Keys.Left, Keys.A, Keys.Down, Keys.Down, Keys.Left, Keys.Left, Keys.A, Keys.Down, Keys.Right, Keys.A);
+            Assert.Equal("-0.5", TestGame.field<string>(calculator, "input"));
+            game.press(Keys.Right, Keys.A, Keys.Up, Keys.Right, Keys.A, Keys.Down, Keys.Right, Keys.Right, Keys.A);
+            Assert.Equal("0.5", TestGame.field<string>(calculator, "input"));
+
+            // 1/100000 gives 1E-05; deleted back to 1E, it still evaluates.
+            game.press(Keys.Left, Keys.A, Keys.Up, Keys.Left, Keys.A, Keys.Up, Keys.Up, Keys.Left, Keys.A, Keys.Down, Keys.Down, Keys.Right, Keys.A,
+                Keys.Down, Keys.A, Keys.A, Keys.A, Keys.A, Keys.A, Keys.Right, Keys.Right, Keys.A);
+            Assert.Equal("1E-05", TestGame.field<string>(calculator, "input"));
+            game.press(Keys.X, Keys.X, Keys.X, Keys.A);
+            Assert.Equal("1", TestGame.field<string>(calculator, "input"));
         }
 
         [Fact]
@@ -94,6 +113,32 @@ namespace _360MegaAppPackHD
             foreach (Color pixel in screen)
                 if (pixel.R > 200 && pixel.G < 50) red++;
             Assert.True(red > 1000);
+
+            // In a time zone where it is now past midnight, the 12-hour clock reads 12:xx, wider
+            // than 0:00.
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            int utcHour = DateTime.UtcNow.Hour;
+            Environment.SetEnvironmentVariable("TZ", utcHour <= 12 ? "Etc/GMT+" + utcHour : "Etc/GMT-" + (24 - utcHour));
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal(0, DateTime.Now.Hour);
+                game.frames(1);
+                game.GraphicsDevice.GetBackBufferData(screen);
+                int left = 1280, right = 0;
+                for (int i = 0; i < screen.Length; i++)
+                    if (screen[i].R > 200 && screen[i].G < 50)
+                    {
+                        left = Math.Min(left, i % 1280);
+                        right = Math.Max(right, i % 1280);
+                    }
+                Assert.True(right - left > GameContent.fonts["digitalclockfont"].MeasureString("0:00").X);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
 
             game.pauseMenu(0, Keys.Right, Keys.B);
             Assert.Equal(clockType.analog, Settings.currentClockType);

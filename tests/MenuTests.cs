@@ -100,6 +100,12 @@ namespace _360MegaAppPackHD
             game.press(Keys.Q, Keys.Q);
             game.frames(5);
             Assert.Equal((song + 2) % 3, MusicControl.gameSongIndex);
+            // A riff still playing is cut off by the next skip, not left to end first.
+            MusicControl.temporaryPlay(GameContent.music["8bitriff"]);
+            game.frames(2);
+            game.press(Keys.E);
+            game.frames(2);
+            Assert.Equal(new[] { "astateoftrance", "cyberslums", "mozart" }[song], MediaPlayer.Queue.ActiveSong.Name);
             game.press(Keys.Y);
             game.frames(2);
             Assert.Equal(0, MediaPlayer.Volume);
