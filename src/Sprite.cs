@@ -332,12 +332,12 @@ namespace _360MegaAppPackHD
                 fadeStatus = status.fadingOut;
                 inFade = true;
             }
+            // The time is read once, so the hour and the minute drawn come from the same moment.
+            DateTime now = System.DateTime.Now;
             switch (Settings.currentClockType)
             {
                 case clockType.digital:
                     
-                    // The time is read once, so the hour, the check and the text agree.
-                    DateTime now = System.DateTime.Now;
                     hour = now.Hour;
                     // Hours 13 to 23 become 1 to 11, and hour 0 becomes 12. Hour 12 is left as 12.
                     if (hour > 12)
@@ -359,19 +359,19 @@ namespace _360MegaAppPackHD
                     break;
                 case clockType.analog:
                     float total_minutes = 720;
-                    float current_hours = System.DateTime.Now.Hour;
+                    float current_hours = now.Hour;
                     if (current_hours >= 12)
                         current_hours -= 12;
                     // Minutes past the last 12 o'clock, out of 720. Example: 3:30 gives 210 / 720
                     // of a turn, 105 degrees. Positive angles turn clockwise on screen.
-                    float current_minutes = (current_hours * 60) + (System.DateTime.Now.Minute);
+                    float current_minutes = (current_hours * 60) + (now.Minute);
                     float fraction = (current_minutes / total_minutes);
                     float rotation_angle = (float)(fraction * (2 * Math.PI));
                     hourHand.Rotation = rotation_angle;
                     
                     // Whole minutes only, so the minute hand jumps once a minute. Example: 30
                     // minutes gives half a turn.
-                    float minute_fraction = (float)(System.DateTime.Now.Minute / 60.0);
+                    float minute_fraction = (float)(now.Minute / 60.0);
                     float minute_rotation_angle = (float)(minute_fraction * (2 * Math.PI));
                     minuteHand.Rotation = minute_rotation_angle;
 
