@@ -736,7 +736,7 @@ namespace _360MegaAppPackHD {
                     // The destination is shifted by +40 and the origin set to the sprite centre,
                     // so the arrow rotates about its centre but still covers the same 80x80 square
                     // as getX/getY.
-                    spriteBatch.Draw(arrowBlock, new Rectangle(a.getX() + 40, a.getY() + 40, 80, 80), null, whiteC, a.getRoation(), new Vector2(40, 40), SpriteEffects.None, 0f);
+                    spriteBatch.Draw(arrowBlock, new Rectangle(a.getX() + 40, a.getY() + 40, 80, 80), null, whiteC, a.getRotation(), new Vector2(40, 40), SpriteEffects.None, 0f);
                 }
             }
         }

@@ -234,7 +234,7 @@ namespace _360MegaAppPackHD
             return y;
         }
 
-        public float getRoation() //Accessor
+        public float getRotation() //Accessor
         {
             return rotation;
         }

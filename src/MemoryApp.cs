@@ -829,9 +829,9 @@ namespace _360MegaAppPackHD
         {
             switch (currentResults)
             { 
-                case roundStatus.success: drawCenterdText(spriteBatch, "Success!");
+                case roundStatus.success: drawCenteredText(spriteBatch, "Success!");
                     break;
-                case roundStatus.failure: drawCenterdText(spriteBatch, "Failure!");
+                case roundStatus.failure: drawCenteredText(spriteBatch, "Failure!");
                     break;
             }
         }
@@ -855,7 +855,7 @@ namespace _360MegaAppPackHD
         {
             // Concatenating with the empty string prints the enum name, for example "One", rather
             // than a number.
-            drawCenterdText(spriteBatch, ""+currentPlayer, cRed);
+            drawCenteredText(spriteBatch, ""+currentPlayer, cRed);
         }
 
         public void drawPattern(SpriteBatch spriteBatch)
@@ -875,20 +875,20 @@ namespace _360MegaAppPackHD
 
         public void drawSetupAndDisplay(SpriteBatch spriteBatch)
         {
-            drawCenterdText(spriteBatch, "Level " + level);
+            drawCenteredText(spriteBatch, "Level " + level);
             up.Color = cGrey;
             down.Color = cGrey;
             left.Color = cGrey;
             right.Color = cGrey;
         }
 
-        public void drawCenterdText(SpriteBatch spriteBatch, string str)
+        public void drawCenteredText(SpriteBatch spriteBatch, string str)
         {
             Vector2 stringSize = GameContent.fonts["defaultfont"].MeasureString(str);
             spriteBatch.DrawString(GameContent.fonts["defaultfont"], str, new Vector2(640 - (stringSize.X / 2), 360 - (stringSize.Y / 2)), cWhite);
         }
 
-        public void drawCenterdText(SpriteBatch spriteBatch, string str, Color aColor)
+        public void drawCenteredText(SpriteBatch spriteBatch, string str, Color aColor)
         {
             Vector2 stringSize = GameContent.fonts["defaultfont"].MeasureString(str);
             spriteBatch.DrawString(GameContent.fonts["defaultfont"], str, new Vector2(640 - (stringSize.X / 2), 360 - (stringSize.Y / 2)), aColor);

@@ -13,7 +13,7 @@ namespace _360MegaAppPackHD
 {
     class MusicControl
     {
-       public static bool preivousMuted;
+       public static bool previousMuted;
        public static bool muted;
        public static int customSongIndex;
        public static int gameSongIndex;
@@ -33,7 +33,7 @@ namespace _360MegaAppPackHD
        static int customSongCount;
        public static void setup()
        {
-           preivousMuted = false;
+           previousMuted = false;
            muted = false;
            customSongs = new List<Song>();
            // Custom songs are gathered once from every available media source; customSongs stays
@@ -85,7 +85,7 @@ namespace _360MegaAppPackHD
            // change between calls; the retro loop is exempt and keeps its own level.
            if(Settings.isMuted && !is8bit)
            {
-               if(!preivousMuted)
+               if(!previousMuted)
                {
                    MediaPlayer.Volume = 0;}
                if(MediaPlayer.Volume != 0)
@@ -233,8 +233,8 @@ namespace _360MegaAppPackHD
             {
                 title = "No Custom Songs";
             }
-			// Order matters: preivousMuted must take last call's muted before muted is refreshed.
-			if(muted == true){preivousMuted = true;}else{preivousMuted = false;}
+			// Order matters: previousMuted must take last call's muted before muted is refreshed.
+			if(muted == true){previousMuted = true;}else{previousMuted = false;}
 			if(Settings.isMuted == true){muted = true;}else{muted = false;}
             // Skip requests are cleared on every call, including in retro mode, so they never
             // carry over to a later call.

@@ -446,8 +446,8 @@ namespace _360MegaAppPackHD
                         // background stays faintly visible. For example, manualAlpha 255 → 200,
                         // and 128 → 100.
                         double colorFactor = (double)manualAlpha / 255.0;
-                        int multiplyer = (int)(colorFactor * (double)200);
-                        Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplyer, 0f, 255f));
+                        int multiplier = (int)(colorFactor * (double)200);
+                        Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplier, 0f, 255f));
                         manualDark.Color = darkColor;
                         manualDark.Draw(spriteBatch);
                         Vector2 chooseMeasure = GameContent.fonts["defaultfont"].MeasureString("Set who controls each controller's rumble.");
@@ -569,8 +569,8 @@ namespace _360MegaAppPackHD
                     // Same 0–200 dark overlay scaling as the incoming manual layer. For example,
                     // manualAlpha 255 gives overlay alpha 200.
                     double colorFactor = (double)manualAlpha / 255.0;
-                    int multiplyer = (int)(colorFactor * (double)200);
-                    Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplyer, 0f, 255f));
+                    int multiplier = (int)(colorFactor * (double)200);
+                    Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplier, 0f, 255f));
                     manualDark.Color = darkColor;
                     manualDark.Draw(spriteBatch);
                     Vector2 chooseMeasure = GameContent.fonts["defaultfont"].MeasureString("Set who controls each controller's rumble.");

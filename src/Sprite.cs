@@ -323,7 +323,7 @@ namespace _360MegaAppPackHD
         {
             this.appUpdate(gameTime, spriteBatch);
             int hour;
-            Vector2 messuresize;
+            Vector2 measureSize;
             // The flag is cleared here so one request starts only one fade out.
             if (Settings.menuReturnRequested && !inMenu)
             {
@@ -347,14 +347,14 @@ namespace _360MegaAppPackHD
                     // Minutes under 10 get a leading zero, as in 9:05. The hour is not padded.
                     if (now.Minute < 10)
                     {
-                        messuresize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":0" + now.Minute);
+                        measureSize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":0" + now.Minute);
                         // Subtracting half the measured size centres the text on the screen point.
-                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":0" + now.Minute, new Vector2(640, 360) - messuresize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
+                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":0" + now.Minute, new Vector2(640, 360) - measureSize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
                     }
                     else
                     {
-                        messuresize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":" + now.Minute);
-                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":" + now.Minute, new Vector2(640, 360) - messuresize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
+                        measureSize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":" + now.Minute);
+                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":" + now.Minute, new Vector2(640, 360) - measureSize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
                     }                                      
                     break;
                 case clockType.analog:
