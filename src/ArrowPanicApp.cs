@@ -39,7 +39,7 @@ namespace _360MegaAppPackHD {
         private static SoundEffect place1, place2, place3, cantPlace;
         private static SoundEffect remove1, remove2, remove3, remove4;
         
-        Random rmd;
+        Random random;
 
         Texture2D background;
         Texture2D playerBase;
@@ -85,7 +85,7 @@ namespace _360MegaAppPackHD {
             inInstructions = false;
             gameOver = false;
 
-            rmd = new Random();
+            random = new Random();
 
             loadContent();
         }
@@ -146,7 +146,7 @@ namespace _360MegaAppPackHD {
             inInstructions = false;
             gameOver = false;
 
-            rmd = new Random();
+            random = new Random();
         }
 
         public void update(GameTime gameTime, SpriteBatch spriteBatch) {
@@ -209,7 +209,7 @@ namespace _360MegaAppPackHD {
                 p4Added = false;
                 gameOver = false;
 
-                rmd = new Random();
+                random = new Random();
             }
         }
 
@@ -358,7 +358,7 @@ namespace _360MegaAppPackHD {
                     treasure t = (treasure)gb;
                     // When several players contain the same treasure centre, one of them is picked
                     // at random to receive all of its value.
-                    int victim = rmd.Next(0, collidedPlayers.Count);
+                    int victim = random.Next(0, collidedPlayers.Count);
                     ((player)collidedPlayers[victim]).pickupGold(t.getValue());
                     t.destroy();
                     playPickUp();
@@ -410,7 +410,7 @@ namespace _360MegaAppPackHD {
                 // Spawn points sit one block outside the edge and centred on it: y=320 puts the
                 // centre at 360, and x=600 puts it at 640. rot is passed to the block as its
                 // starting direction.
-                blockShape = rmd.Next(1, 5);
+                blockShape = random.Next(1, 5);
                 int x = 0;
                 int y = 0;
                 int rot = 0;
@@ -439,7 +439,7 @@ namespace _360MegaAppPackHD {
 
                 int blockType = 1;
                 // 1 or 2 with equal odds, meaning a bomb or a treasure.
-                blockType = rmd.Next(1, 3);
+                blockType = random.Next(1, 3);
 
                 // Spawning stops once more than 100 blocks exist. The timer below is still
                 // restarted, so spawning resumes as soon as the count drops.

@@ -13,7 +13,7 @@ namespace _360MegaAppPackHD
         Sprite background;
         logoStatus8bit logoStatus;
         int logoAlpha;
-        double lalphaTimer;
+        double logoAlphaTimer;
         Sprite redSword;
         Sprite greenSword;
         Sprite p1A;
@@ -70,7 +70,7 @@ namespace _360MegaAppPackHD
             rightLine.Color = Color.Red;
             logo = new Sprite(GameContent.textures["8bitlogo"], new Vector2(160, 0));
             logoAlpha = 0;
-            lalphaTimer = 500;
+            logoAlphaTimer = 500;
             logoStatus = logoStatus8bit.fadingIn;
             riffStarted = false;
             inFade = true;
@@ -111,7 +111,7 @@ namespace _360MegaAppPackHD
             rightLine.Color = Color.Red;
             logo = new Sprite(GameContent.textures["8bitlogo"], new Vector2(160, 0));
             logoAlpha = 0;
-            lalphaTimer = 500;
+            logoAlphaTimer = 500;
             logoStatus = logoStatus8bit.fadingIn;
             riffStarted = false;
             inFade = true;
@@ -461,10 +461,10 @@ namespace _360MegaAppPackHD
                     
                 
             }
-            lalphaTimer -= gameTime.ElapsedGameTime.TotalMilliseconds;
-            if (lalphaTimer <= 0)
+            logoAlphaTimer -= gameTime.ElapsedGameTime.TotalMilliseconds;
+            if (logoAlphaTimer <= 0)
             {
-                lalphaTimer = 500;
+                logoAlphaTimer = 500;
                 switch (logoStatus)
                 {
                     case logoStatus8bit.fadingIn:

@@ -18,7 +18,7 @@ namespace _360MegaAppPackHD
         /// <summary>
         /// The alpha of the flash, separate from the alphaValue used for the app's own fade.
         /// </summary>
-        int falphaValue;
+        int flashAlphaValue;
 
         double timer, currentTimer;
         Boolean increasing;
@@ -27,11 +27,11 @@ namespace _360MegaAppPackHD
 
         public FortuneTellerApp()
         {
-            this.falphaValue = 0;
+            this.flashAlphaValue = 0;
             currentStatus = fortuneStatus.waiting;
             background = new Sprite(GameContent.textures["crystalball"], new Vector2(0, 0));
             whiteFlash = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
-            alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)falphaValue, 0, 255));
+            alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)flashAlphaValue, 0, 255));
 
             // The flash alpha changes by 10 every 20 ms, so each way takes about 26 steps, roughly
             // half a second.
@@ -68,7 +68,7 @@ namespace _360MegaAppPackHD
             // stuff done inside
             if (fadeStatus == status.fadeComplete)
             {
-                alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)falphaValue, 0, 255));
+                alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)flashAlphaValue, 0, 255));
                 whiteFlash.Color = alphaLevel;
 
                 background.Draw(spriteBatch);
@@ -125,20 +125,20 @@ namespace _360MegaAppPackHD
                                 {
                                     currentTimer = timer;
                                     if (increasing == true)
-                                        falphaValue += 10;
+                                        flashAlphaValue += 10;
                                     else
-                                        falphaValue -= 10;
+                                        flashAlphaValue -= 10;
 
                                     // The alpha goes past 255 before it turns back, and the draw
                                     // code clamps it. The fortune is swapped while the screen is
                                     // fully white.
-                                    if (falphaValue > 255)
+                                    if (flashAlphaValue > 255)
                                     {
                                         increasing = false;
                                         fortune = getFortune();
                                     }
                                     // Input is unlocked only once the flash has fully faded out.
-                                    if (falphaValue <= 0)
+                                    if (flashAlphaValue <= 0)
                                     {
                                         increasing = true;
                                         currentStatus = fortuneStatus.waiting;

@@ -33,7 +33,7 @@ namespace _360MegaAppPackHD
 
         List<memoryButton> buttons;
 
-        Random rmd;
+        Random random;
 
         double timer;
 
@@ -89,7 +89,7 @@ namespace _360MegaAppPackHD
 
             buttons = new List<memoryButton>();
 
-            rmd = new Random();
+            random = new Random();
 
             timer = 1000;
 
@@ -506,7 +506,7 @@ namespace _360MegaAppPackHD
         {
             int count = roundPlayers.Count;
 
-            currentPlayer = roundPlayers[rmd.Next(count)];
+            currentPlayer = roundPlayers[random.Next(count)];
         }
 
         /// <summary>
@@ -528,14 +528,14 @@ namespace _360MegaAppPackHD
         }
 
         /// <summary>
-        /// Appends one random pad to the pattern kept from earlier rounds. rmd.Next(4) yields 0 to
+        /// Appends one random pad to the pattern kept from earlier rounds. random.Next(4) yields 0 to
         /// 3, so each pad is equally likely. The pattern is cleared only in begin().
         /// </summary>
         public void startRound()
         {
             roundPlayers = new List<PlayerIndex>();
 
-            switch (rmd.Next(4))
+            switch (random.Next(4))
             {
                 case 0: buttons.Add(memoryButton.left);
                     break;
