@@ -26,8 +26,8 @@ namespace _360MegaAppPackHD
        public static string title;
        public static bool stopped;
        public static bool previousControl;
-       static int count;
-       static int count2;
+       static int resetRequestCount;
+       static int playRequestCount;
        static moveType previousMoveType;
        static bool resetRequest;
        static int customSongCount;
@@ -38,14 +38,11 @@ namespace _360MegaAppPackHD
            customSongs = new List<Song>();
            // Custom songs are gathered once from every available media source; customSongs stays
            // empty when none exist, and the custom branch then plays nothing.
-           List<MediaSource> x = MediaSource.GetAvailableMediaSources().ToList();
-           foreach (MediaSource i in x)
+           foreach (MediaSource source in MediaSource.GetAvailableMediaSources())
            {
-               MediaLibrary lib = new MediaLibrary(i);
-               SongCollection coll = lib.Songs;
-               customSongs.AddRange(coll.ToList());}
+               customSongs.AddRange(new MediaLibrary(source).Songs);}
            customSongCount = customSongs.Count;
-           gameSongs = new System.Collections.Generic.List<Song>();
+           gameSongs = new List<Song>();
            customSongIndex = 0;gameSongIndex = 0;
            // With repeat off, a finished track leaves the player Stopped, and that state is what
            // advances the rotation.
@@ -59,9 +56,9 @@ namespace _360MegaAppPackHD
            stopped = false;
            title = "";
            previousControl = true;
-           count = 0;
+           resetRequestCount = 0;
            resetRequest = false;
-           count2 =0;
+           playRequestCount =0;
            previousMoveType = moveType.up;
        }
        public static void start8Bit()
@@ -97,28 +94,28 @@ namespace _360MegaAppPackHD
            {
                // If a play request stays unconfirmed for 100 calls, clear it so the rotation below
                // can try again; any index at or below zero wraps to the last custom song.
-               if(count2>=100)
+               if(playRequestCount>=100)
                {
                    playRequested = false;
-                   count2 =0;
+                   playRequestCount =0;
                    if(previousMoveType==moveType.down)customSongIndex-=2;
                    if(customSongIndex<=0)customSongIndex =customSongs.Count-1;
                }
-               else{count2 ++;}
+               else{playRequestCount ++;}
            }
            if(resetRequest)
            {
-               if(count>=100)
+               if(resetRequestCount>=100)
                {
                    playRequested = false;
                    stopped = true;
                    tempPlay = true;
                    resetRequest = false;
-                   count = 0;
-               }else{count ++;}
+                   resetRequestCount = 0;
+               }else{resetRequestCount ++;}
            }
            if (MediaPlayer.State == MediaState.Playing)
-           {count =0;count2 =0;
+           {resetRequestCount =0;playRequestCount =0;
                if(Settings.customSoundtrack)
                {
                    if(customSongs.Count > 0)title = customSongs[customSongIndex].Name;else title = "No Custom Songs";
