@@ -755,14 +755,14 @@ namespace _360MegaAppPackHD
         /// </summary>
         public void draw(SpriteBatch spriteBatch)
         {
-            Color c = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
-            Color c2 = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
-            Color c3 = new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
+            Color whiteC = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
+            Color blackC = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
+            Color redC = new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
 
 
             if (currentStatus != buttonMashStatus.intro)
             {
-                background.Color = c;
+                background.Color = whiteC;
                 background.Draw(spriteBatch);
 
                 switch (currentStatus)
@@ -773,19 +773,19 @@ namespace _360MegaAppPackHD
                             switch (selectionIndex)
                             {
                                 case 0:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Single Player-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Single Player-").X / 2, 310), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle").X / 2, 360), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Single Player-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Single Player-").X / 2, 310), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle").X / 2, 360), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), blackC);
                                     break;
                                 case 1:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Endurance Battle-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Endurance Battle-").X / 2, 360), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Endurance Battle-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Endurance Battle-").X / 2, 360), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), blackC);
                                     break;
                                 case 2:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle").X / 2, 360), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Limit Battle-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Limit Battle-").X / 2, 410), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle").X / 2, 360), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Limit Battle-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Limit Battle-").X / 2, 410), blackC);
                                     break;
                             }
                         }
@@ -794,34 +794,34 @@ namespace _360MegaAppPackHD
                             switch (selectionIndex)
                             {
                                 case 0:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Single Player-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Single Player-").X / 2, 310), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle [Locked]", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle [Locked]").X / 2, 360), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Single Player-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Single Player-").X / 2, 310), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle [Locked]", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle [Locked]").X / 2, 360), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), blackC);
                                     break;
                                 case 1:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Endurance Battle [Locked]-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Endurance Battle [Locked]-").X / 2, 360), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Endurance Battle [Locked]-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Endurance Battle [Locked]-").X / 2, 360), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Limit Battle", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Limit Battle").X / 2, 410), blackC);
                                     break;
                                 case 2:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle [Locked]", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle [Locked]").X / 2, 360), c2);
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Limit Battle-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Limit Battle-").X / 2, 410), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Single Player", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Single Player").X / 2, 310), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Endurance Battle [Locked]", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Endurance Battle [Locked]").X / 2, 360), blackC);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "-Limit Battle-", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("-Limit Battle-").X / 2, 410), blackC);
                                     break;
                             }
                         }
                         if (!otherPlayerJoined)
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Competing Player - Press Start", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Competing Player - Press Start").X / 2, 475), c2);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Competing Player - Press Start", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Competing Player - Press Start").X / 2, 475), blackC);
                         else
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Welcome Player " + otherPlayer, new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Welcome Player "+otherPlayer).X / 2, 475), c2);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Welcome Player " + otherPlayer, new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Welcome Player "+otherPlayer).X / 2, 475), blackC);
                         break;
                     case buttonMashStatus.singlePlayer:
                         if (currentSingleStatus == singleplayerStatus.results)
                         {
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], p1bps + " BPS", new Vector2(640 - GameContent.fonts["8bit"].MeasureString(p1bps + " BPS").X / 2, 250), c2);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], p1bps + " BPS", new Vector2(640 - GameContent.fonts["8bit"].MeasureString(p1bps + " BPS").X / 2, 250), blackC);
                             if (spWinning)
                             {
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Congratulations Player " + winner + "!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Congratulations Player " + winner + "!").X / 2, 360), c2);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Congratulations Player " + winner + "!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Congratulations Player " + winner + "!").X / 2, 360), blackC);
                                 String loseCondition;
                                 // The message is picked by the already-advanced level, so it
                                 // refers to the level just cleared. Any level above 32 falls to
@@ -926,22 +926,22 @@ namespace _360MegaAppPackHD
                                         break;
                                     
                                 }
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], loseCondition, new Vector2(640 - GameContent.fonts["8bit"].MeasureString(loseCondition).X / 2, 410), c2);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], loseCondition, new Vector2(640 - GameContent.fonts["8bit"].MeasureString(loseCondition).X / 2, 410), blackC);
 
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Continue", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Continue").X / 2, 460), c2);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Continue", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Continue").X / 2, 460), blackC);
                             }
                             else
                             {
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Sorry Player " + winner, new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Sorry Player " + winner).X / 2, 360), c2);
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "You Lose", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("You Lose").X / 2, 410), c2);
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Return To Menu", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Return To Menu").X / 2, 460), c2);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Sorry Player " + winner, new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Sorry Player " + winner).X / 2, 360), blackC);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "You Lose", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("You Lose").X / 2, 410), blackC);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Return To Menu", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Return To Menu").X / 2, 460), blackC);
                             }
                         }
                         else
                         {
                             if (currentSingleStatus == singleplayerStatus.level)
                             {
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Level " + level, new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Level " + level).X / 2, 360), c2);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Level " + level, new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Level " + level).X / 2, 360), blackC);
                             }
 
 
@@ -952,30 +952,30 @@ namespace _360MegaAppPackHD
                             // getSet, go and playing.
                             if (currentSingleStatus != singleplayerStatus.ending && currentSingleStatus != singleplayerStatus.level && currentSingleStatus != singleplayerStatus.results)
                             {
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Hits Left: " + hitsleft, new Vector2(920 - GameContent.fonts["8bit"].MeasureString("Hits Left: " + hitsleft).X / 2, 300), c2);
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Timer: " + spTimer, new Vector2(360 - GameContent.fonts["8bit"].MeasureString("Timer: " + spTimer).X / 2, 300), c2);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Hits Left: " + hitsleft, new Vector2(920 - GameContent.fonts["8bit"].MeasureString("Hits Left: " + hitsleft).X / 2, 300), blackC);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], "Timer: " + spTimer, new Vector2(360 - GameContent.fonts["8bit"].MeasureString("Timer: " + spTimer).X / 2, 300), blackC);
                             }
 
 
-                            redSword.Color = c;
-                            p1A.Color = c;
+                            redSword.Color = whiteC;
+                            p1A.Color = whiteC;
                             redSword.Draw(spriteBatch);
-                            lRock.Color = c;
+                            lRock.Color = whiteC;
                             lRock.Draw(spriteBatch);
                             p1A.Draw(spriteBatch);
                             switch (currentSingleStatus)
                             {
                                 case singleplayerStatus.getReady:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Ready...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Ready...").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Ready...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Ready...").X / 2, 380), blackC);
                                     break;
                                 case singleplayerStatus.getSet:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Set...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Set...").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Set...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Set...").X / 2, 380), blackC);
                                     break;
                                 case singleplayerStatus.go:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Go!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Go!").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Go!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Go!").X / 2, 380), blackC);
                                     break;
                                 case singleplayerStatus.ending:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Goal!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Goal!").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Goal!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Goal!").X / 2, 380), blackC);
                                     break;
 
                             }
@@ -984,27 +984,27 @@ namespace _360MegaAppPackHD
                     case buttonMashStatus.mpGoal:
                         if (currentMultiStatus == multiplayerStatus.results)
                         {
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], p1bps + " BPS", new Vector2(400 - GameContent.fonts["8bit"].MeasureString(p1bps + " BPS").X / 2, 260), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], p2bps + " BPS", new Vector2(880 - GameContent.fonts["8bit"].MeasureString(p2bps + " BPS").X / 2, 260), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Congratulations Player " + winner + "!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Congratulations Player " + winner + "!").X / 2, 360), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "A Winner Is You!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("A Winner Is You!").X / 2, 410), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Return To Menu", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Return To Menu").X / 2, 460), c2);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], p1bps + " BPS", new Vector2(400 - GameContent.fonts["8bit"].MeasureString(p1bps + " BPS").X / 2, 260), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], p2bps + " BPS", new Vector2(880 - GameContent.fonts["8bit"].MeasureString(p2bps + " BPS").X / 2, 260), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Congratulations Player " + winner + "!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Congratulations Player " + winner + "!").X / 2, 360), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "A Winner Is You!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("A Winner Is You!").X / 2, 410), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Return To Menu", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Return To Menu").X / 2, 460), blackC);
                         }
                         else
                         {
                             // Each number shows the presses remaining for that player to reach
                             // goal.
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "" + (goal - p1Count), new Vector2(360 - GameContent.fonts["8bit"].MeasureString("" + (goal - p1Count)).X / 2, 260), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "" + (goal - p2Count), new Vector2(920 - GameContent.fonts["8bit"].MeasureString("" + (goal - p2Count)).X / 2, 260), c2);
-                            redSword.Color = c;
-                            greenSword.Color = c;
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "" + (goal - p1Count), new Vector2(360 - GameContent.fonts["8bit"].MeasureString("" + (goal - p1Count)).X / 2, 260), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "" + (goal - p2Count), new Vector2(920 - GameContent.fonts["8bit"].MeasureString("" + (goal - p2Count)).X / 2, 260), blackC);
+                            redSword.Color = whiteC;
+                            greenSword.Color = whiteC;
 
-                            p1A.Color = c;
-                            p2A.Color = c;
+                            p1A.Color = whiteC;
+                            p2A.Color = whiteC;
                             redSword.Draw(spriteBatch);
                             greenSword.Draw(spriteBatch);
-                            lRock.Color = c;
-                            rRock.Color = c;
+                            lRock.Color = whiteC;
+                            rRock.Color = whiteC;
                             lRock.Draw(spriteBatch);
                             rRock.Draw(spriteBatch);
                             p1A.Draw(spriteBatch);
@@ -1012,16 +1012,16 @@ namespace _360MegaAppPackHD
                             switch (currentMultiStatus)
                             {
                                 case multiplayerStatus.getReady:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Ready...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Ready...").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Ready...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Ready...").X / 2, 380), blackC);
                                     break;
                                 case multiplayerStatus.getSet:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Set...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Set...").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Set...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Set...").X / 2, 380), blackC);
                                     break;
                                 case multiplayerStatus.go:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Go!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Go!").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Go!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Go!").X / 2, 380), blackC);
                                     break;
                                 case multiplayerStatus.ending:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Goal!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Goal!").X / 2, 380), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Goal!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Goal!").X / 2, 380), blackC);
                                     break;
 
                             }
@@ -1030,11 +1030,11 @@ namespace _360MegaAppPackHD
                     case buttonMashStatus.mpEndurance:
                         if (currentMultiStatus == multiplayerStatus.results)
                         {
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], p1bps + " BPS", new Vector2(400 - GameContent.fonts["8bit"].MeasureString(p1bps + " BPS").X / 2, 260), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], p2bps + " BPS", new Vector2(880 - GameContent.fonts["8bit"].MeasureString(p2bps + " BPS").X / 2, 260), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Congratulations Player " + winner + "!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Congratulations Player " + winner + "!").X / 2, 360), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "A Winner Is You!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("A Winner Is You!").X / 2, 410), c2);
-                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Return To Menu", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Return To Menu").X / 2, 460), c2);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], p1bps + " BPS", new Vector2(400 - GameContent.fonts["8bit"].MeasureString(p1bps + " BPS").X / 2, 260), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], p2bps + " BPS", new Vector2(880 - GameContent.fonts["8bit"].MeasureString(p2bps + " BPS").X / 2, 260), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Congratulations Player " + winner + "!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Congratulations Player " + winner + "!").X / 2, 360), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "A Winner Is You!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("A Winner Is You!").X / 2, 410), blackC);
+                            spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Return To Menu", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Return To Menu").X / 2, 460), blackC);
                         }
                         else
                         {
@@ -1042,15 +1042,15 @@ namespace _360MegaAppPackHD
                             // px either side, rather than in the update.
                             redSword.Position = new Vector2(center - 50, 260);
                             greenSword.Position = new Vector2(center + 50, 260);
-                            leftLine.Color = c3;
-                            rightLine.Color = c3;
+                            leftLine.Color = redC;
+                            rightLine.Color = redC;
                             leftLine.Draw(spriteBatch);
                             rightLine.Draw(spriteBatch);
-                            redSword.Color = c;
-                            greenSword.Color = c;
+                            redSword.Color = whiteC;
+                            greenSword.Color = whiteC;
 
-                            p1A.Color = c;
-                            p2A.Color = c;
+                            p1A.Color = whiteC;
+                            p2A.Color = whiteC;
                             redSword.Draw(spriteBatch);
                             greenSword.Draw(spriteBatch);
                             p1A.Draw(spriteBatch);
@@ -1059,16 +1059,16 @@ namespace _360MegaAppPackHD
                             switch (currentMultiStatus)
                             {
                                 case multiplayerStatus.getReady:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Ready...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Ready...").X / 2, 460), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Ready...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Ready...").X / 2, 460), blackC);
                                     break;
                                 case multiplayerStatus.getSet:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Set...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Set...").X / 2, 460), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Get Set...", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Get Set...").X / 2, 460), blackC);
                                     break;
                                 case multiplayerStatus.go:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Go!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Go!").X / 2, 460), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Go!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Go!").X / 2, 460), blackC);
                                     break;
                                 case multiplayerStatus.ending:
-                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Goal!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Goal!").X / 2, 460), c2);
+                                    spriteBatch.DrawString(GameContent.fonts["8bit"], "Goal!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Goal!").X / 2, 460), blackC);
                                     break;
 
                             }
