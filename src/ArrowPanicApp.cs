@@ -22,7 +22,7 @@ namespace _360MegaAppPackHD {
         private Color greenC;
         private Color purpleC;
 
-        private Sprite whiteBG;
+        private Sprite blackBG;
         private Sprite cover;
         private Sprite titleScreen;
         private Sprite instructions;
@@ -47,7 +47,7 @@ namespace _360MegaAppPackHD {
         Texture2D bombBlock;
         Texture2D treasureBlock;
     
-        Texture2D player;
+        Texture2D playerBlock;
 
         ArrayList players;
         ArrayList gameBlocks;
@@ -71,8 +71,8 @@ namespace _360MegaAppPackHD {
             instructions = new Sprite(GameContent.textures["instructions"], new Vector2(0, 0));
 
             // A 1280x720 black backdrop drawn first every frame under all screens.
-            whiteBG = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
-            whiteBG.Color = Color.Black;
+            blackBG = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
+            blackBG.Color = Color.Black;
 
             cover = new Sprite(GameContent.textures["cover"], new Vector2(0, 0));
 
@@ -93,7 +93,7 @@ namespace _360MegaAppPackHD {
         public void loadContent() {
             background = GameContent.textures["background"];
 
-            player = GameContent.textures["playerblock"];
+            playerBlock = GameContent.textures["playerblock"];
             arrowBlock = GameContent.textures["arrowblock"];
             playerBase = GameContent.textures["playerbase"];
             bombBlock = GameContent.textures["hazardblock"];
@@ -132,8 +132,8 @@ namespace _360MegaAppPackHD {
             titleScreen = new Sprite(GameContent.textures["title"], new Vector2(0, 0));
             instructions = new Sprite(GameContent.textures["instructions"], new Vector2(0, 0));
 
-            whiteBG = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
-            whiteBG.Color = Color.Black;
+            blackBG = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
+            blackBG.Color = Color.Black;
 
             cover = new Sprite(GameContent.textures["cover"], new Vector2(0, 0));
 
@@ -260,26 +260,22 @@ namespace _360MegaAppPackHD {
                     // The raw A state is read here instead of an edge, so the Added flag is what
                     // stops a held button from adding the same player every frame.
                     if (GamePad.GetState(PlayerIndex.One).Buttons.A == ButtonState.Pressed && !p1Added) {
-                        player p = new player(1);
-                        players.Add(p);
+                        players.Add(new player(1));
                         p1Added = true;
                     }
 
                     if (GamePad.GetState(PlayerIndex.Two).Buttons.A == ButtonState.Pressed && !p2Added) {
-                        player p = new player(2);
-                        players.Add(p);
+                        players.Add(new player(2));
                         p2Added = true;
                     }
 
                     if (GamePad.GetState(PlayerIndex.Three).Buttons.A == ButtonState.Pressed && !p3Added) {
-                        player p = new player(3);
-                        players.Add(p);
+                        players.Add(new player(3));
                         p3Added = true;
                     }
 
                     if (GamePad.GetState(PlayerIndex.Four).Buttons.A == ButtonState.Pressed && !p4Added) {
-                        player p = new player(4);
-                        players.Add(p);
+                        players.Add(new player(4));
                         p4Added = true;
                     }
 
@@ -339,8 +335,6 @@ namespace _360MegaAppPackHD {
                         int pX = p.getX(), pY = p.getY();
 
                         if (gb is treasure) {
-                            treasure t = (treasure)gb;
-
                             int gbX = gb.getX(), gbY = gb.getY();
 
                             // A treasure counts as collected when its centre point (top-left + 40)
@@ -405,35 +399,35 @@ namespace _360MegaAppPackHD {
 
         private void updateBlockCreation(GameTime gameTime) {
             if (blockTimer.hasTriggered()) {
-                int blockShape = 0;
+                int spawnSide = 0;
                 // Next's upper bound is exclusive, so this gives 1 to 4, one per screen edge.
                 // Spawn points sit one block outside the edge and centred on it: y=320 puts the
-                // centre at 360, and x=600 puts it at 640. rot is passed to the block as its
-                // starting direction.
-                blockShape = random.Next(1, 5);
+                // centre at 360, and x=600 puts it at 640. direction is the block's starting
+                // direction, in gameBlock's numbering.
+                spawnSide = random.Next(1, 5);
                 int x = 0;
                 int y = 0;
-                int rot = 0;
-                switch (blockShape) {
+                int direction = 0;
+                switch (spawnSide) {
                     case 1:
                         x = 1280;
                         y = 320;
-                        rot = 3;
+                        direction = 3;
                         break;
                     case 2:
                         x = 600;
                         y = -80;
-                        rot = 2;
+                        direction = 2;
                         break;
                     case 3:
                         x = -80;
                         y = 320;
-                        rot = 1;
+                        direction = 1;
                         break;
                     case 4:
                         x = 600;
                         y = 720;
-                        rot = 4;
+                        direction = 4;
                         break;
                 }
 
@@ -445,10 +439,10 @@ namespace _360MegaAppPackHD {
                 // restarted, so spawning resumes as soon as the count drops.
                 if (gameBlocks.Count <= 100) {
                     if (blockType == 1)
-                        gameBlocks.Add(new bomb(x, y, rot));
+                        gameBlocks.Add(new bomb(x, y, direction));
 
                     if (blockType == 2)
-                        gameBlocks.Add(new treasure(x, y, rot));
+                        gameBlocks.Add(new treasure(x, y, direction));
                 }
 
                 // A fresh 1000 ms timer is created on every trigger instead of rewinding the old
@@ -463,36 +457,36 @@ namespace _360MegaAppPackHD {
         private void respondToPlayerInput(GameTime gameTime) {
             foreach (player p in players) {
                 if (p.isAlive()) {
-                    GamePadState gps = new GamePadState();
-                    PlayerIndex pi = PlayerIndex.One;
+                    GamePadState gamePadState = new GamePadState();
+                    PlayerIndex playerIndex = PlayerIndex.One;
 
                     switch (p.getPlayerID()) {
                         case 1:
-                            gps = GamePad.GetState(PlayerIndex.One);
-                            pi = PlayerIndex.One;
+                            gamePadState = GamePad.GetState(PlayerIndex.One);
+                            playerIndex = PlayerIndex.One;
                             break;
                         case 2:
-                            gps = GamePad.GetState(PlayerIndex.Two);
-                            pi = PlayerIndex.Two;
+                            gamePadState = GamePad.GetState(PlayerIndex.Two);
+                            playerIndex = PlayerIndex.Two;
                             break;
                         case 3:
-                            gps = GamePad.GetState(PlayerIndex.Three);
-                            pi = PlayerIndex.Three;
+                            gamePadState = GamePad.GetState(PlayerIndex.Three);
+                            playerIndex = PlayerIndex.Three;
                             break;
                         case 4:
-                            gps = GamePad.GetState(PlayerIndex.Four);
-                            pi = PlayerIndex.Four;
+                            gamePadState = GamePad.GetState(PlayerIndex.Four);
+                            playerIndex = PlayerIndex.Four;
                             break;
                     }
 
                     // Stick Y is positive when pushed up, while screen Y grows downward, so it is
                     // negated.
-                    p.move(gps.ThumbSticks.Left.X, gps.ThumbSticks.Left.Y * -1, gameBlocks, gameTime);
+                    p.move(gamePadState.ThumbSticks.Left.X, gamePadState.ThumbSticks.Left.Y * -1, gameBlocks, gameTime);
 
                     // The trigger is a fresh press of any face button, taken from GameInfo's
                     // current/previous input. The arrow's direction is chosen below from the raw
                     // pad state, with A taking priority over B, then X, then Y.
-                    if (GameInfo.getCurrentInput(pi).a && !GameInfo.getPreviousInput(pi).a || GameInfo.getCurrentInput(pi).b && !GameInfo.getPreviousInput(pi).b || GameInfo.getCurrentInput(pi).x && !GameInfo.getPreviousInput(pi).x || GameInfo.getCurrentInput(pi).y && !GameInfo.getPreviousInput(pi).y) {
+                    if (GameInfo.getCurrentInput(playerIndex).a && !GameInfo.getPreviousInput(playerIndex).a || GameInfo.getCurrentInput(playerIndex).b && !GameInfo.getPreviousInput(playerIndex).b || GameInfo.getCurrentInput(playerIndex).x && !GameInfo.getPreviousInput(playerIndex).x || GameInfo.getCurrentInput(playerIndex).y && !GameInfo.getPreviousInput(playerIndex).y) {
                         bool place = true;
 
                         ArrayList arrows = new ArrayList();
@@ -522,15 +516,15 @@ namespace _360MegaAppPackHD {
                         // An arrow costs 10 gold. It is placed at the player's current top-left,
                         // so it is not aligned to any grid.
                         if (place && p.getGold() >= 10) {
-                            if (gps.Buttons.A == ButtonState.Pressed) {
+                            if (gamePadState.Buttons.A == ButtonState.Pressed) {
                                 // Rotations in radians are A = pi/2, B = 0, X = pi and Y = 3pi/2.
                                 // drawArrows rotates the sprite by this value.
                                 p.addArrow(new arrow(p.getX(), p.getY(), ((float)Math.PI / 2)));
-                            } else if (gps.Buttons.B == ButtonState.Pressed) {
+                            } else if (gamePadState.Buttons.B == ButtonState.Pressed) {
                                 p.addArrow(new arrow(p.getX(), p.getY(), 0));
-                            } else if (gps.Buttons.X == ButtonState.Pressed) {
+                            } else if (gamePadState.Buttons.X == ButtonState.Pressed) {
                                 p.addArrow(new arrow(p.getX(), p.getY(), (float)Math.PI));
-                            } else if (gps.Buttons.Y == ButtonState.Pressed) {
+                            } else if (gamePadState.Buttons.Y == ButtonState.Pressed) {
                                 p.addArrow(new arrow(p.getX(), p.getY(), ((float)Math.PI * 1.5f)));
                             }
                             p.spendGold(10);
@@ -544,7 +538,7 @@ namespace _360MegaAppPackHD {
                     // as long as gold stays at 15 or more. An arrow is hit when the player's
                     // corner is within 40px of it on both axes. Arrows from any player can be
                     // removed.
-                    if (gps.Triggers.Left > 0.5 && p.getGold() >= 15) {
+                    if (gamePadState.Triggers.Left > 0.5 && p.getGold() >= 15) {
                         foreach (player p2 in players) {
                             foreach (arrow a in p2.getArrows()) {
                                 int aX = a.getX(), aY = a.getY();
@@ -577,7 +571,7 @@ namespace _360MegaAppPackHD {
             greenC = new Color(Color.Green.R, Color.Green.G, Color.Green.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             purpleC = new Color(Color.Purple.R, Color.Purple.G, Color.Purple.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
 
-            whiteBG.Draw(spriteBatch);
+            blackBG.Draw(spriteBatch);
 
             if (started) {
                 if (!gameOver) {
@@ -618,7 +612,7 @@ namespace _360MegaAppPackHD {
 
             // x=600 centres the 80px block horizontally on the 1280-wide screen, at 600 + 40 =
             // 640.
-            spriteBatch.Draw(player, new Vector2(600f, 240f), col);
+            spriteBatch.Draw(playerBlock, new Vector2(600f, 240f), col);
 
             // winner holds 1 to 4 as a player ID, and its colour comes from the switch above.
             string str = "Player " + winner + " wins!";
@@ -676,9 +670,9 @@ namespace _360MegaAppPackHD {
                     switch (p.getPlayerID()) {
                         case 1:
                             if (p.getPickedUpGold() == 0)
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), redC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), redC);
                             else {
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), redC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), redC);
 
                                 // The carried gold is shown only while it is non-zero, centred on
                                 // the player's square.
@@ -688,9 +682,9 @@ namespace _360MegaAppPackHD {
                             break;
                         case 2:
                             if (p.getPickedUpGold() == 0)
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), blueC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), blueC);
                             else {
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), blueC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), blueC);
 
                                 Vector2 d = textFont.MeasureString("$" + p.getPickedUpGold());
                                 spriteBatch.DrawString(textFont, "$" + p.getPickedUpGold(), new Vector2(p.getX() + 40 - d.X / 2, p.getY() + 40 - d.Y / 2), whiteC);
@@ -698,9 +692,9 @@ namespace _360MegaAppPackHD {
                             break;
                         case 3:
                             if (p.getPickedUpGold() == 0)
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), greenC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), greenC);
                             else {
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), greenC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), greenC);
 
                                 Vector2 d = textFont.MeasureString("$" + p.getPickedUpGold());
                                 spriteBatch.DrawString(textFont, "$" + p.getPickedUpGold(), new Vector2(p.getX() + 40 - d.X / 2, p.getY() + 40 - d.Y / 2), whiteC);
@@ -708,9 +702,9 @@ namespace _360MegaAppPackHD {
                             break;
                         case 4:
                             if (p.getPickedUpGold() == 0)
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), purpleC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), purpleC);
                             else {
-                                spriteBatch.Draw(player, new Rectangle(p.getX(), p.getY(), 80, 80), purpleC);
+                                spriteBatch.Draw(playerBlock, new Rectangle(p.getX(), p.getY(), 80, 80), purpleC);
 
                                 Vector2 d = textFont.MeasureString("$" + p.getPickedUpGold());
                                 spriteBatch.DrawString(textFont, "$" + p.getPickedUpGold(), new Vector2(p.getX() + 40 - d.X / 2, p.getY() + 40 - d.Y / 2), whiteC);
