@@ -822,111 +822,111 @@ namespace _360MegaAppPackHD
                             if (spWinning)
                             {
                                 spriteBatch.DrawString(GameContent.fonts["8bit"], "Congratulations Player " + winner + "!", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Congratulations Player " + winner + "!").X / 2, 360), blackC);
-                                String loseCondition;
+                                String winMessage;
                                 // The message is picked by the already-advanced level, so it
                                 // refers to the level just cleared. Any level above 32 falls to
                                 // the default text.
                                 switch(level)
                                 {
                                     case 2:
-                                        loseCondition = "Well anyone can beat level 1.";
+                                        winMessage = "Well anyone can beat level 1.";
                                         break;
                                     case 3:
-                                        loseCondition = "Rule 1: No turbo controllers.";
+                                        winMessage = "Rule 1: No turbo controllers.";
                                         break;
                                     case 4:
-                                        loseCondition = "Rule 2: No miscellaneous performance aids.";
+                                        winMessage = "Rule 2: No miscellaneous performance aids.";
                                         break;
                                     case 5:
-                                        loseCondition = "What? Do you think I enjoyed testing this?";
+                                        winMessage = "What? Do you think I enjoyed testing this?";
                                         break;
                                     case 6:
-                                        loseCondition = "My thumbs got really sore.";
+                                        winMessage = "My thumbs got really sore.";
                                         break;
                                     case 7:
-                                        loseCondition = "Look for SPRPG. Coming soon to XNA.";
+                                        winMessage = "Look for SPRPG. Coming soon to XNA.";
                                         break;
                                     case 8:
-                                        loseCondition = "SPRPG is the second DalreNor title.";
+                                        winMessage = "SPRPG is the second DalreNor title.";
                                         break;
                                     case 9:
-                                        loseCondition = "Er... Third I forgot about SBMB...";
+                                        winMessage = "Er... Third I forgot about SBMB...";
                                         break;
                                     case 10:
-                                        loseCondition = "See this is a port of an '80s classic.";
+                                        winMessage = "See this is a port of an '80s classic.";
                                         break;
                                     case 11:
-                                        loseCondition = "Seriously- I just changed this dialogue.";
+                                        winMessage = "Seriously- I just changed this dialogue.";
                                         break;
                                     case 12:
-                                        loseCondition = "I guess technically it's a monologue.";
+                                        winMessage = "I guess technically it's a monologue.";
                                         break;
                                     case 13:
-                                        loseCondition = "Anyway back to SPRPG.";
+                                        winMessage = "Anyway back to SPRPG.";
                                         break;
                                     case 14:
-                                        loseCondition = "It's an acronym for Super Poker RPG";
+                                        winMessage = "It's an acronym for Super Poker RPG";
                                         break;
                                     case 15:
-                                        loseCondition = "Yep it's a RPG with poker elements.";
+                                        winMessage = "Yep it's a RPG with poker elements.";
                                         break;
                                     case 16:
-                                        loseCondition = "Trust me it will be greeeeeeaaaat.";
+                                        winMessage = "Trust me it will be greeeeeeaaaat.";
                                         break;
                                     case 17:
-                                        loseCondition = "So are your fingers blistered yet.";
+                                        winMessage = "So are your fingers blistered yet.";
                                         break;
                                     case 18:
-                                        loseCondition = "You're one crazy button mashin fool.";
+                                        winMessage = "You're one crazy button mashin fool.";
                                         break;
                                     case 19:
-                                        loseCondition = "Sooo....";
+                                        winMessage = "Sooo....";
                                         break;
                                     case 20:
-                                        loseCondition = "Have you checked out Rumble Lounge yet?";
+                                        winMessage = "Have you checked out Rumble Lounge yet?";
                                         break;
                                     case 21:
-                                        loseCondition = "Yeah I know it's not that impressive...";
+                                        winMessage = "Yeah I know it's not that impressive...";
                                         break;
                                     case 22:
-                                        loseCondition = "See theres this XNA massage obsession...";
+                                        winMessage = "See theres this XNA massage obsession...";
                                         break;
                                     case 23:
-                                        loseCondition = "I just wanted to get my piece of the pie.";
+                                        winMessage = "I just wanted to get my piece of the pie.";
                                         break;
                                     case 24:
-                                        loseCondition = "...back to the game at hand.";
+                                        winMessage = "...back to the game at hand.";
                                         break;
                                     case 25:
-                                        loseCondition = "I've been suspecting foul play for a while.";
+                                        winMessage = "I've been suspecting foul play for a while.";
                                         break;
                                     case 26:
-                                        loseCondition = "The world record is 16 BPS";
+                                        winMessage = "The world record is 16 BPS";
                                         break;
                                     case 27:
-                                        loseCondition = "You're awfully close...";
+                                        winMessage = "You're awfully close...";
                                         break;
                                     case 28:
-                                        loseCondition = "...but I know you're cheating.";
+                                        winMessage = "...but I know you're cheating.";
                                         break;
                                     case 29:
-                                        loseCondition = "If you were this good you wouldn't bother.";
+                                        winMessage = "If you were this good you wouldn't bother.";
                                         break;
                                     case 30:
-                                        loseCondition = "Is this text really so compelling?";
+                                        winMessage = "Is this text really so compelling?";
                                         break;
                                     case 31:
-                                        loseCondition = "Or are you just insecure?";
+                                        winMessage = "Or are you just insecure?";
                                         break;
                                     case 32:
-                                        loseCondition = "World record!!!!";
+                                        winMessage = "World record!!!!";
                                         break;
                                     default:
-                                        loseCondition = "Cheater...";
+                                        winMessage = "Cheater...";
                                         break;
                                     
                                 }
-                                spriteBatch.DrawString(GameContent.fonts["8bit"], loseCondition, new Vector2(640 - GameContent.fonts["8bit"].MeasureString(loseCondition).X / 2, 410), blackC);
+                                spriteBatch.DrawString(GameContent.fonts["8bit"], winMessage, new Vector2(640 - GameContent.fonts["8bit"].MeasureString(winMessage).X / 2, 410), blackC);
 
                                 spriteBatch.DrawString(GameContent.fonts["8bit"], "Press Back To Continue", new Vector2(640 - GameContent.fonts["8bit"].MeasureString("Press Back To Continue").X / 2, 460), blackC);
                             }

@@ -56,7 +56,7 @@ namespace _360MegaAppPackHD
         Sprite memoryStart;
         Sprite memoryGameOver;
         Sprite background;
-        Sprite darkTool;
+        Sprite darkOverlay;
 
         public MemoryApp()
             : base()
@@ -113,7 +113,7 @@ namespace _360MegaAppPackHD
             memoryGameOver = new Sprite(GameContent.textures["memorygameover"], new Vector2(640, 360), new Vector2(GameContent.textures["memorystart"].Width / 2, GameContent.textures["memorystart"].Height / 2)); 
             background = new Sprite(GameContent.textures["background"], new Vector2(0, 0));
 
-            darkTool = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
+            darkOverlay = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
         }
 
         /// <summary>
@@ -694,8 +694,8 @@ namespace _360MegaAppPackHD
             background.Color = cWhite;
             background.Draw(spriteBatch);
 
-            darkTool.Color = dark;
-            darkTool.Draw(spriteBatch);
+            darkOverlay.Color = dark;
+            darkOverlay.Draw(spriteBatch);
 
             switch (currentStatus)
             {

@@ -22,10 +22,10 @@ namespace _360MegaAppPackHD
         {
             // A new Random seeded from the clock each time, so spirals created in the same tick
             // share the same position and colour.
-            Random r = new Random();
+            Random random = new Random();
             // The x position ranges over 0..1280 inclusive; the spiral starts at -100 and ends at
             // 820, both off a 720-high screen.
-            int position = r.Next(1281);
+            int position = random.Next(1281);
 
             representingSprite = new DestinationSprite(
                 GameContent.textures["minispiral"],
@@ -35,9 +35,9 @@ namespace _360MegaAppPackHD
 
             rotation = 0;
 
-            this.r = r.Next(256);
-            this.g = r.Next(256);
-            this.b = r.Next(256);
+            this.r = random.Next(256);
+            this.g = random.Next(256);
+            this.b = random.Next(256);
 
             reachedDestination = false;
 

@@ -30,15 +30,15 @@ namespace _360MegaAppPackHD
         Sprite background;
         loungeStatus currentStatus;
         loungeStatus nextStatus;
-        Sprite optionSelector;
+        Sprite optionPanel;
         loungeStatus selectedOption;
         Vector2 presetMeasure;
         Vector2 fullControlMeasure;
         Vector2 fullControlLockedMeasure;
         float lVibration;
         float rVibration;
-        float lVibration2;
-        float rVibration2;
+        float lPoundingStrength;
+        float rPoundingStrength;
         List<PlayerIndex> oneControllers;
         List<PlayerIndex> twoControllers;
         List<PlayerIndex> threeControllers;
@@ -69,7 +69,7 @@ namespace _360MegaAppPackHD
             mainMenu = new Menu(type.rumbleLoungeMain);
             background = new Sprite(GameContent.textures["lounge"], new Vector2(0, 0));
             currentStatus = loungeStatus.mainMenu;
-            optionSelector = new Sprite(GameContent.textures["twooptions"], new Vector2(640, 360), new Vector2(GameContent.textures["twooptions"].Width / 2, GameContent.textures["twooptions"].Height / 2));
+            optionPanel = new Sprite(GameContent.textures["twooptions"], new Vector2(640, 360), new Vector2(GameContent.textures["twooptions"].Width / 2, GameContent.textures["twooptions"].Height / 2));
             // The selector starts a quarter of the option panel's height above centre, over the
             // upper "Preset Massage" entry, to match selectedOption = auto.
             selector = new Sprite(GameContent.textures["optionselector"], new Vector2(640, 360 - GameContent.textures["twooptions"].Height / 4), new Vector2(GameContent.textures["optionselector"].Width / 2, GameContent.textures["optionselector"].Height / 2));
@@ -426,8 +426,8 @@ namespace _360MegaAppPackHD
                                 selector.Position = new Vector2(640, 360 + GameContent.textures["twooptions"].Height / 4);
                                 break;
                         }
-                        optionSelector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
-                        optionSelector.Draw(spriteBatch);
+                        optionPanel.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        optionPanel.Draw(spriteBatch);
                         selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         selector.Draw(spriteBatch);
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Preset Massage", new Vector2(640 - presetMeasure.X / 2, 360 - presetMeasure.Y / 2 - GameContent.textures["twooptions"].Height / 4), presetColor);
@@ -515,8 +515,8 @@ namespace _360MegaAppPackHD
                                 selector.Position = new Vector2(640, 360 + GameContent.textures["twooptions"].Height / 4);
                                 break;
                         }
-                        optionSelector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
-                        optionSelector.Draw(spriteBatch);
+                        optionPanel.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
+                        optionPanel.Draw(spriteBatch);
                         selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
                         selector.Draw(spriteBatch);
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Preset Massage", new Vector2(640 - presetMeasure.X / 2, 360 - presetMeasure.Y / 2 - GameContent.textures["twooptions"].Height / 4), presetColor);
@@ -540,8 +540,8 @@ namespace _360MegaAppPackHD
                                 selector.Position = new Vector2(640, 360 + GameContent.textures["twooptions"].Height / 4);
                                 break;
                         }
-                        optionSelector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
-                        optionSelector.Draw(spriteBatch);
+                        optionPanel.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
+                        optionPanel.Draw(spriteBatch);
                         selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(mainMenuAlpha, 0f, 255f));
                         selector.Draw(spriteBatch);
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Preset Massage", new Vector2(640 - presetMeasure.X / 2, 360 - presetMeasure.Y / 2 - GameContent.textures["twooptions"].Height / 4), presetColor);
@@ -865,8 +865,8 @@ namespace _360MegaAppPackHD
                     {
                         lVibration = .1f;
                         rVibration = .1f;
-                        lVibration2 = 0;
-                        rVibration2 = 0;
+                        lPoundingStrength = 0;
+                        rPoundingStrength = 0;
                         changedTypes = true;
                         counter = 0;
                     }
@@ -877,20 +877,20 @@ namespace _360MegaAppPackHD
                         {
                             currentTimer = timerSetting;
                             counter++;
-                            lVibration2 += .001f;
-                            rVibration2 += .001f;
-                            if (lVibration2 >= 1)
+                            lPoundingStrength += .001f;
+                            rPoundingStrength += .001f;
+                            if (lPoundingStrength >= 1)
                             {
-                                lVibration2 = 0;
-                                rVibration2 = 0;
+                                lPoundingStrength = 0;
+                                rPoundingStrength = 0;
                             }
                         }
                         // Here counter % 50 of 26–49 is the "on" half, the reverse of Happy
                         // Endings.
                         if (counter % 50 > 25)
                         {
-                            lVibration = lVibration2;
-                            rVibration = rVibration2;
+                            lVibration = lPoundingStrength;
+                            rVibration = rPoundingStrength;
                         }
                         else
                         {

@@ -27,7 +27,7 @@ namespace _360MegaAppPackHD
         private Sprite representingSprite; //Full screen spiral
         private Sprite background; //Background for full screen spiral
         private DestinationSprite neon360; //Sprite drawn on title screen
-        private DestinationSprite map; //Sprite drawn on title screen
+        private DestinationSprite megaAppPack; //Sprite drawn on title screen
         private DestinationSprite hd; //Sprite drawn on title screen
         private double timer; //Timer to keep fade animations smooth
 
@@ -44,7 +44,7 @@ namespace _360MegaAppPackHD
 
             neon360 = new DestinationSprite(GameContent.textures["360"],
                 new Vector2(1280 / 2, 0 - 400 / 2), new Vector2(100, 0));
-            map = new DestinationSprite(GameContent.textures["megaapppack"],
+            megaAppPack = new DestinationSprite(GameContent.textures["megaapppack"],
                 new Vector2(-1000, -1000), new Vector2(0, 0 - 100));
             hd = new DestinationSprite(GameContent.textures["hd"],
                 new Vector2(1280/2 - GameContent.textures["hd"].Width / 2, -1000), new Vector2(1280/2 - GameContent.textures["hd"].Width / 2, 150));
@@ -117,17 +117,17 @@ namespace _360MegaAppPackHD
                 GameInfo.assignMainPlayer(player); //Indicate which player should control the program
             }
 
-            map.update(gameTime); //Update the sprites
+            megaAppPack.update(gameTime); //Update the sprites
             neon360.update(gameTime); //Update the sprites
             hd.update(gameTime); //Update the sprites
-            map.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
+            megaAppPack.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
             neon360.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
             hd.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
             representingSprite.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fade
             representingSprite.Draw(spriteBatch); //Draw the sprites
             neon360.Draw(spriteBatch); //Draw the sprites
             hd.Draw(spriteBatch); //Draw the sprites
-            map.Draw(spriteBatch); //Draw the sprites
+            megaAppPack.Draw(spriteBatch); //Draw the sprites
             // Half of the text size is used as the origin, so the string is centred on x 640.
             Vector2 size = GameContent.fonts["defaultfont"].MeasureString("Press Start")/2;
             spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Press Start", new Vector2(1280 / 2, 600),
