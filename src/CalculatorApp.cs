@@ -242,9 +242,9 @@ namespace _360MegaAppPackHD
             for (int i = 0; i < 4; i++)
                 for (int j = 0; j < 4; j++)
                     if (i == col && j == row)
-                        calcButtons[j, i].representingSprite.Color = new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+                        calcButtons[j, i].representingSprite.Color = new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
                     else
-                        calcButtons[j, i].representingSprite.Color = new Color(Color.White.R, Color.White.G, Color.White.B, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+                        calcButtons[j, i].representingSprite.Color = new Color(Color.White.R, Color.White.G, Color.White.B, (byte)MathHelper.Clamp(alphaValue, 0, 255));
 
             for (int i = 0; i < 4; i++)
                 for (int j = 0; j < 4; j++)
@@ -257,7 +257,7 @@ namespace _360MegaAppPackHD
                 Vector2 measurements = GameContent.fonts["calcfont"].MeasureString(input);
                 Vector2 inPosition = new Vector2(640, 160);
 
-                spriteBatch.DrawString(GameContent.fonts["calcfont"], input, inPosition - measurements / 2, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255)));
+                spriteBatch.DrawString(GameContent.fonts["calcfont"], input, inPosition - measurements / 2, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)));
             }
             catch (ArgumentException)
             {

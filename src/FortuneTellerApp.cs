@@ -31,7 +31,7 @@ namespace _360MegaAppPackHD
             currentStatus = fortuneStatus.waiting;
             background = new Sprite(GameContent.textures["crystalball"], new Vector2(0, 0));
             whiteFlash = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
-            alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)flashAlphaValue, 0, 255));
+            alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(flashAlphaValue, 0, 255));
 
             // The flash alpha changes by 10 every 20 ms, so each way takes about 26 steps, roughly
             // half a second.
@@ -68,7 +68,7 @@ namespace _360MegaAppPackHD
             // stuff done inside
             if (fadeStatus == status.fadeComplete)
             {
-                alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)flashAlphaValue, 0, 255));
+                alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(flashAlphaValue, 0, 255));
                 whiteFlash.Color = alphaLevel;
 
                 background.Draw(spriteBatch);
@@ -80,7 +80,7 @@ namespace _360MegaAppPackHD
             }
             else
             {
-                alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+                alphaLevel = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
 
                 background.Color = alphaLevel;
                 background.Draw(spriteBatch);

@@ -46,7 +46,7 @@ namespace _360MegaAppPackHD
         public MainMenu()
         {
             this.menuFader = new Sprite(GameContent.textures["pixel"], new Rectangle(0,0,1280,720));
-            this.menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+            this.menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             this.menuFaderAlphaValue = 0;
             this.menuFaderStatus = status.fadeComplete;
             this.menuFadeTimer = 30;
@@ -176,7 +176,7 @@ namespace _360MegaAppPackHD
                 rotation += (float)(gameTime.ElapsedGameTime.TotalMilliseconds / 4000 * Math.PI / 2);
                 if (rotation >= Math.PI * 2) rotation -= (float)(Math.PI * 2);
                 whirlPool.Rotation = rotation;
-                whirlPool.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+                whirlPool.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
 
                 if(!inMenu){
                     //If start is pressed, give each title card a fade out / fade in (depending on what it is)
@@ -206,7 +206,7 @@ namespace _360MegaAppPackHD
                             inMenu = true;
 
                             menuFaderAlphaValue = 0;
-                            menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+                            menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
                             menuFaderStatus = status.fadingIn;
 
                         }
@@ -338,20 +338,20 @@ namespace _360MegaAppPackHD
             }
 
             drawTitleCards(spriteBatch);
-            whiteStripe.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+            whiteStripe.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             whiteStripe.Draw(spriteBatch);
 
             drawText(spriteBatch);
 
             if (inMenu)
             {
-                menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp((float)menuFaderAlphaValue, 0, 255));
+                menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(menuFaderAlphaValue, 0, 255));
                 menuFader.Draw(spriteBatch);
 
                 // Rescales the fader alpha from 0..210 to 0..255, so the settings menu reaches
                 // full opacity exactly when the fader reaches its 210 cap. For example, 105
                 // becomes 127.
-                currentMenu.draw(spriteBatch, (int)((float)menuFaderAlphaValue / 210.0d * 255.0d));
+                currentMenu.draw(spriteBatch, (int)(menuFaderAlphaValue / 210.0d * 255.0d));
             }
 
            
@@ -526,10 +526,10 @@ namespace _360MegaAppPackHD
             Vector2 mainDim = GameContent.fonts["defaultfont"].MeasureString(mainText);
             // The title sits just above y = 600 and the description starts at 600, so both lines
             // fall inside the white stripe, which spans 550 to 650.
-            spriteBatch.DrawString(GameContent.fonts["defaultfont"], mainText, new Vector2(640 - mainDim.X / 2, 600 - mainDim.Y), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp((float)alphaValue, 0, 255)));
+            spriteBatch.DrawString(GameContent.fonts["defaultfont"], mainText, new Vector2(640 - mainDim.X / 2, 600 - mainDim.Y), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255)));
 
             Vector2 subDim = GameContent.fonts["defaultfont"].MeasureString(subText);
-            spriteBatch.DrawString(GameContent.fonts["defaultfont"], subText, new Vector2(640 - subDim.X / 2, 600), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp((float)alphaValue, 0, 255)));
+            spriteBatch.DrawString(GameContent.fonts["defaultfont"], subText, new Vector2(640 - subDim.X / 2, 600), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255)));
         }
 
         public void drawTitleCards(SpriteBatch spriteBatch)
@@ -540,7 +540,7 @@ namespace _360MegaAppPackHD
                 // fade, each card keeps the colour its own sprite fade sets.
                 if (currentStatus != status.fadeComplete)
                 {
-                    titleCards[i].representingSprite.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+                    titleCards[i].representingSprite.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
                 }
 
                 // Cards left of the selection are hidden once they have stopped moving and

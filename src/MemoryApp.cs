@@ -504,9 +504,7 @@ namespace _360MegaAppPackHD
         /// </summary>
         public void decidePlayer()
         {
-            int count = roundPlayers.Count;
-
-            currentPlayer = roundPlayers[random.Next(count)];
+            currentPlayer = roundPlayers[random.Next(roundPlayers.Count)];
         }
 
         /// <summary>

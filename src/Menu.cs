@@ -114,7 +114,7 @@ namespace _360MegaAppPackHD
         public void draw(SpriteBatch spriteBatch, int alphaValue)
         {
             selector.Position = new Vector2(640, lines[selectedIndex].y);
-            selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
+            selector.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             selector.Draw(spriteBatch);
 
             foreach (MenuOption line in lines)
@@ -127,7 +127,7 @@ namespace _360MegaAppPackHD
             {
                 string nowPlaying = "Now Playing: " + MusicControl.title;
                 Vector2 measurement = GameContent.fonts["defaultfont"].MeasureString(nowPlaying);
-                spriteBatch.DrawString(GameContent.fonts["defaultfont"], nowPlaying, new Vector2(640 - measurement.X / 2, lines[lines.Count - 1].y + 80), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0, 255)));
+                spriteBatch.DrawString(GameContent.fonts["defaultfont"], nowPlaying, new Vector2(640 - measurement.X / 2, lines[lines.Count - 1].y + 80), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)));
             }
         }
     }

@@ -61,9 +61,7 @@ namespace _360MegaAppPackHD
 
         public void draw(SpriteBatch spriteBatch, int alphaValue)
         {
-            Color myColor = new Color((byte)this.r, (byte)this.g, (byte)this.b, (byte)MathHelper.Clamp((float)alphaValue, 0, 255));
-
-            representingSprite.Color = myColor;
+            representingSprite.Color = new Color((byte)this.r, (byte)this.g, (byte)this.b, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             representingSprite.Draw(spriteBatch);
         }
     }

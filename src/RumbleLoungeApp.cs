@@ -400,10 +400,9 @@ namespace _360MegaAppPackHD
 
                     case loungeStatus.auto:
                         Color presetLabelColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
-                        Color presetLabelColor2 = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
                         // The label plate is black and the text white, both at presetAlpha, so the
                         // plate and text fade together.
-                        presetLabel.Color = presetLabelColor2;
+                        presetLabel.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
                         presetLabel.Draw(spriteBatch);
                         Vector2 autoMeasure = GameContent.fonts["defaultfont"].MeasureString("Massage Type: " + getString(Settings.currentRumbleType));
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Massage Type: " + getString(Settings.currentRumbleType), new Vector2(640 - autoMeasure.X / 2, 500 - autoMeasure.Y / 2), presetLabelColor);
@@ -445,10 +444,9 @@ namespace _360MegaAppPackHD
                         // The dark overlay tops out at alpha 200, not 255, so the lounge
                         // background stays faintly visible. For example, manualAlpha 255 → 200,
                         // and 128 → 100.
-                        double colorFactor = (double)manualAlpha / 255.0;
-                        int multiplier = (int)(colorFactor * (double)200);
-                        Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplier, 0f, 255f));
-                        manualDark.Color = darkColor;
+                        double colorFactor = manualAlpha / 255.0;
+                        int multiplier = (int)(colorFactor * 200);
+                        manualDark.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplier, 0f, 255f));
                         manualDark.Draw(spriteBatch);
                         Vector2 chooseMeasure = GameContent.fonts["defaultfont"].MeasureString("Set who controls each controller's rumble.");
                         spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Set who controls each controller's rumble.", new Vector2(640 - chooseMeasure.X / 2, 175 - chooseMeasure.Y / 2), instructionsColor);
@@ -556,8 +554,7 @@ namespace _360MegaAppPackHD
                     // Same layout as the incoming preset layer above, so the label doesn't jump
                     // when the transition completes.
                     Color presetLabelColor = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
-                    Color presetLabelColor2 = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
-                    presetLabel.Color = presetLabelColor2;
+                    presetLabel.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(presetAlpha, 0f, 255f));
                     presetLabel.Draw(spriteBatch);
                     Vector2 autoMeasure = GameContent.fonts["defaultfont"].MeasureString("Massage Type: " + getString(Settings.currentRumbleType));
                     spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Massage Type: " + getString(Settings.currentRumbleType), new Vector2(640 - autoMeasure.X / 2, 500 - autoMeasure.Y / 2), presetLabelColor);
@@ -568,10 +565,9 @@ namespace _360MegaAppPackHD
                     Color controllerColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(manualAlpha, 0f, 255f));
                     // Same 0–200 dark overlay scaling as the incoming manual layer. For example,
                     // manualAlpha 255 gives overlay alpha 200.
-                    double colorFactor = (double)manualAlpha / 255.0;
-                    int multiplier = (int)(colorFactor * (double)200);
-                    Color darkColor = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplier, 0f, 255f));
-                    manualDark.Color = darkColor;
+                    double colorFactor = manualAlpha / 255.0;
+                    int multiplier = (int)(colorFactor * 200);
+                    manualDark.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(multiplier, 0f, 255f));
                     manualDark.Draw(spriteBatch);
                     Vector2 chooseMeasure = GameContent.fonts["defaultfont"].MeasureString("Set who controls each controller's rumble.");
                     spriteBatch.DrawString(GameContent.fonts["defaultfont"], "Set who controls each controller's rumble.", new Vector2(640 - chooseMeasure.X / 2, 175 - chooseMeasure.Y / 2), instructionsColor);

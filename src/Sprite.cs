@@ -256,7 +256,7 @@ namespace _360MegaAppPackHD
             }
 
             // Clamped so values outside 0..255 never reach the byte cast.
-            Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+            Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace _360MegaAppPackHD
                 inFade = true;
             }
             // The time is read once, so the hour and the minute drawn come from the same moment.
-            DateTime now = System.DateTime.Now;
+            DateTime now = DateTime.Now;
             switch (Settings.currentClockType)
             {
                 case clockType.digital:
@@ -349,12 +349,12 @@ namespace _360MegaAppPackHD
                     {
                         measureSize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":0" + now.Minute);
                         // Subtracting half the measured size centres the text on the screen point.
-                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":0" + now.Minute, new Vector2(640, 360) - measureSize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
+                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":0" + now.Minute, new Vector2(640, 360) - measureSize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)));
                     }
                     else
                     {
                         measureSize = GameContent.fonts["digitalclockfont"].MeasureString(hour + ":" + now.Minute);
-                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":" + now.Minute, new Vector2(640, 360) - measureSize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
+                        spriteBatch.DrawString(GameContent.fonts["digitalclockfont"], hour + ":" + now.Minute, new Vector2(640, 360) - measureSize / 2.0f, new Color(Color.Red.R, Color.Red.G, Color.Red.B, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)));
                     }                                      
                     break;
                 case clockType.analog:
@@ -376,9 +376,9 @@ namespace _360MegaAppPackHD
                     minuteHand.Rotation = minute_rotation_angle;
 
 
-                    frame.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
-                    hourHand.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
-                    minuteHand.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+                    frame.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
+                    hourHand.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
+                    minuteHand.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
 
                     // Drawn back to front, so the minute hand lies over the hour hand and both lie
                     // over the frame.
@@ -639,7 +639,7 @@ namespace _360MegaAppPackHD
 
         public void draw(SpriteBatch spriteBatch, int alphaValue)
         {
-            Color drawColor = new Color(textColor.R, textColor.G, textColor.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+            Color drawColor = new Color(textColor.R, textColor.G, textColor.B, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
 
             if (type == ToggleType.optionBased)
             {
@@ -764,7 +764,7 @@ namespace _360MegaAppPackHD
         public void draw(SpriteBatch spriteBatch, int alphaValue)
         {
             measurement = GameContent.fonts["defaultfont"].MeasureString(label);
-            Color drawColor = new Color(textColor.R, textColor.G, textColor.B, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f));
+            Color drawColor = new Color(textColor.R, textColor.G, textColor.B, (byte)MathHelper.Clamp(alphaValue, 0f, 255f));
             spriteBatch.DrawString(GameContent.fonts["defaultfont"], label, new Vector2(640 - measurement.X / 2.0f, y - measurement.Y / 2.0f), drawColor);
         }
     }

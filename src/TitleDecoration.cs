@@ -58,9 +58,8 @@ namespace _360MegaAppPackHD
 
         public void draw(SpriteBatch spriteBatch, int alphaValue) //Draws the sprite appropriately
         {
-            Color color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             representingSprite.Rotation = rotation;
-            representingSprite.Color = color;
+            representingSprite.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255));
             representingSprite.Draw(spriteBatch);
         }
     }

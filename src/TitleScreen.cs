@@ -61,7 +61,7 @@ namespace _360MegaAppPackHD
                 representingSprite.Rotation = representingSprite.Rotation + ((float)Math.PI / 1000); //Rotate the spiral
                 if (representingSprite.Rotation >= (Math.PI * 2))
                 {
-                    representingSprite.Rotation = representingSprite.Rotation - (float)2 * (float)Math.PI; //Keep rotation value clear
+                    representingSprite.Rotation = representingSprite.Rotation - 2 * (float)Math.PI; //Keep rotation value clear
                 }
 
                 switch (currentStatus) //Handle fading
