@@ -11,7 +11,7 @@ namespace _360MegaAppPackHD
     /// <summary>
     /// Base for each app. It owns two independent fades: the app's own alpha (0 to 255) and the
     /// black pause overlay (0 to 210). Subclasses call appUpdate before their own logic and
-    /// appUpdate2 after drawing.
+    /// appUpdateOverlay after drawing.
     /// </summary>
     class App
     {
@@ -50,7 +50,7 @@ namespace _360MegaAppPackHD
         /// Call after the app has drawn itself, so the overlay and the menu are layered on top of
         /// the app.
         /// </summary>
-        public void appUpdate2(GameTime gameTime, SpriteBatch spriteBatch)
+        public void appUpdateOverlay(GameTime gameTime, SpriteBatch spriteBatch)
         {
             // Redrawn every frame, even when inMenu is false; at alpha 0 it is invisible.
             menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(menuFaderAlphaValue, 0, 255));
@@ -103,7 +103,8 @@ namespace _360MegaAppPackHD
                         inMenu = true;
                         menuFaderAlphaValue = 0;
                         // This sets the overlay colour from the app's alpha rather than the
-                        // overlay's. appUpdate2 sets the colour again before the overlay is drawn.
+                        // overlay's. appUpdateOverlay sets the colour again before the overlay is
+                        // drawn.
                         menuFader.Color = new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Clamp(alphaValue, 0, 255));
                         menuFaderStatus = status.fadingIn;
 

@@ -192,7 +192,7 @@ namespace _360MegaAppPackHD {
 
             draw(gameTime, spriteBatch);
 
-            appUpdate2(gameTime, spriteBatch);
+            appUpdateOverlay(gameTime, spriteBatch);
         }
 
         /// <summary>

@@ -124,7 +124,7 @@ namespace _360MegaAppPackHD
         }
         /// <summary>
         /// Runs one frame. appUpdate runs first, then pending return or reset requests are handled
-        /// before any state-specific update, and drawing plus appUpdate2 close the frame.
+        /// before any state-specific update, and drawing plus appUpdateOverlay close the frame.
         /// </summary>
         public void update(GameTime gameTime, SpriteBatch spriteBatch)
         {
@@ -185,7 +185,7 @@ namespace _360MegaAppPackHD
             // Drawing happens every frame, even when the update switch was skipped. This keeps the
             // screen shown during menus and fades.
             draw(spriteBatch);
-            appUpdate2(gameTime, spriteBatch);
+            appUpdateOverlay(gameTime, spriteBatch);
             
         }
         /// <summary>

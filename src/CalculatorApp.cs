@@ -333,7 +333,7 @@ namespace _360MegaAppPackHD
             }
 
             draw(spriteBatch);
-            appUpdate2(gameTime, spriteBatch);
+            appUpdateOverlay(gameTime, spriteBatch);
         }
     }
 

@@ -152,7 +152,7 @@ namespace _360MegaAppPackHD
             }
 
             draw(spriteBatch);
-            appUpdate2(gameTime, spriteBatch);
+            appUpdateOverlay(gameTime, spriteBatch);
 
         }
     }

@@ -161,7 +161,7 @@ namespace _360MegaAppPackHD
 
             draw(spriteBatch);
 
-            appUpdate2(gameTime, spriteBatch);
+            appUpdateOverlay(gameTime, spriteBatch);
         }
 
         /// <summary>

@@ -105,9 +105,9 @@ namespace _360MegaAppPackHD
                 }
             }
 
-            // The app is drawn before appUpdate2, so the overlay covers it.
+            // The app is drawn before appUpdateOverlay, so the overlay covers it.
             draw(spriteBatch);
-            appUpdate2(gameTime, spriteBatch);
+            appUpdateOverlay(gameTime, spriteBatch);
         }
     }
 }

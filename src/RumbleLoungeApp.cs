@@ -345,10 +345,10 @@ namespace _360MegaAppPackHD
                         }
                     }
                 }
-                // Drawing follows the update so it shows this frame's state. appUpdate2 runs last
-                // so base app overlays draw on top of the lounge.
+                // Drawing follows the update so it shows this frame's state. appUpdateOverlay runs
+                // last so base app overlays draw on top of the lounge.
                 draw(spriteBatch);
-                appUpdate2(gameTime, spriteBatch);
+                appUpdateOverlay(gameTime, spriteBatch);
             }
             else
                 fadeStatus = status.fadingIn;

@@ -388,7 +388,7 @@ namespace _360MegaAppPackHD
                     break;
             }
            
-            appUpdate2(gameTime, spriteBatch);
+            appUpdateOverlay(gameTime, spriteBatch);
 
         }
 
