@@ -24,7 +24,7 @@ namespace _360MegaAppPackHD
         private int alphaValue = 0; //Alpha value for things to be drawn
         public bool titleComplete; //Used by main game class to detect when to initiate the main menu
         public PlayerIndex player; //Player that pressed start
-        private Sprite representingSprite; //Full screen spiral
+        private Sprite spiral; //Full screen spiral
         private Sprite background; //Background for full screen spiral
         private DestinationSprite neon360; //Sprite drawn on title screen
         private DestinationSprite megaAppPack; //Sprite drawn on title screen
@@ -36,7 +36,7 @@ namespace _360MegaAppPackHD
             currentStatus = status.fadingIn;
             spriteBatch = spriteBatchGiven;
             titleComplete = false;
-            representingSprite = new Sprite(GameContent.textures["spiral"], new Vector2(1280 / 2, 720 / 2),
+            spiral = new Sprite(GameContent.textures["spiral"], new Vector2(1280 / 2, 720 / 2),
                 new Vector2(GameContent.textures["spiral"].Width / 2, GameContent.textures["spiral"].Height / 2));
             background = new Sprite(GameContent.textures["pixel"], new Rectangle(0, 0, 1280, 720));
             background.Color = Color.White;
@@ -58,10 +58,10 @@ namespace _360MegaAppPackHD
                 timer = 30;
 
                 // Turns pi/1000 per 30 ms tick, so a full turn takes 2000 ticks, about 60 s.
-                representingSprite.Rotation = representingSprite.Rotation + ((float)Math.PI / 1000); //Rotate the spiral
-                if (representingSprite.Rotation >= (Math.PI * 2))
+                spiral.Rotation = spiral.Rotation + ((float)Math.PI / 1000); //Rotate the spiral
+                if (spiral.Rotation >= (Math.PI * 2))
                 {
-                    representingSprite.Rotation = representingSprite.Rotation - 2 * (float)Math.PI; //Keep rotation value clear
+                    spiral.Rotation = spiral.Rotation - 2 * (float)Math.PI; //Keep rotation value clear
                 }
 
                 switch (currentStatus) //Handle fading
@@ -123,8 +123,8 @@ namespace _360MegaAppPackHD
             megaAppPack.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
             neon360.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
             hd.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fades
-            representingSprite.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fade
-            representingSprite.Draw(spriteBatch); //Draw the sprites
+            spiral.Color = new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0, 255)); //Update the fade
+            spiral.Draw(spriteBatch); //Draw the sprites
             neon360.Draw(spriteBatch); //Draw the sprites
             hd.Draw(spriteBatch); //Draw the sprites
             megaAppPack.Draw(spriteBatch); //Draw the sprites
